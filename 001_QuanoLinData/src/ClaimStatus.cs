@@ -1,0 +1,11 @@
+namespace QuanoLin.Data.Models
+{
+    public enum ClaimStatus
+    {
+        Approved,
+        Rejected,
+        Reversed,
+        Pending,
+        Unknown
+    }
+}

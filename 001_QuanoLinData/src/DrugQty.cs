@@ -1,0 +1,8 @@
+namespace QuanoLin.Data.Models
+{
+    public enum DrugQty
+    {
+        TAB = 1,
+        PKG = 2
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace QuanoLin.Data.Models.SubmitAClaim
+{
+    public class ExpenseService
+    {
+        public List<ExpenseServiceItem> ExpenseServiceList {get;set;}
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuanoLin.Data.Models.SubmitAClaim
+{
+    public class SearchDrugByDrugIdentNumber
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuanoLin.Mobile.Views.Claims
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class ClaimLineDetailsView : ClaimLineDetailsViewXaml
+	{
+    }
+}

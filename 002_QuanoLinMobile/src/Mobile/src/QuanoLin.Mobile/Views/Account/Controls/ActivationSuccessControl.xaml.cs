@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using QuanoLin.Mobile.ViewResources.Account;
+using QuanoLin.Mobile.ViewModels.Account;
+using QuanoLin.Mobile.ViewResources;
+using QuanoLin.Mobile.ViewModels;
+
+namespace QuanoLin.Mobile.Views.Account.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ActivationSuccessControl : ContentView
+    {
+        public ActivationSuccessControl()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using QuanoLin.Mobile.ViewResources.Account;
+using QuanoLin.Mobile.ViewModels.Account;
+using QuanoLin.Mobile.ViewResources;
+using QuanoLin.Mobile.ViewModels;
+using QuanoLin.Mobile.Models;
+
+namespace QuanoLin.Mobile.Views.Account
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class UserProfileView : UserProfileViewXaml
+    {
+        public UserProfileView()
+        {
+            InitializeComponent();
+        }
+    }
+
+    public class UserProfileViewXaml : PrinelorContentPage<UserProfileViewResources, UserProfileViewModel>
+    {
+    }
+}

@@ -1,0 +1,112 @@
+using SymeFen.Mobile.Controls.Controls;
+using System.Windows.Input;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuanoLin.Mobile.Controls
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ListItemTemplate2 : ContentView
+    {
+        public static BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(ListItemTemplate2), Color.Black, BindingMode.TwoWay, null, (b,o,n) => 
+        {
+            ((ListItemTemplate2)b).label.TextColor = (Color)n;
+        });
+
+        public static BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(ListItemTemplate2), default(string), BindingMode.TwoWay, null, (b, o, n) =>
+        {
+            ((ListItemTemplate2)b).label.Text = (string)n;
+            ((ListItemTemplate2)b).SetTextVerticalAlignment();
+        });
+
+        public static BindableProperty IconColorProperty = BindableProperty.Create(nameof(IconColor), typeof(Color), typeof(ListItemTemplate2), Color.Black, BindingMode.TwoWay, null, (b, o, n) =>
+        {
+            ((ListItemTemplate2)b).icon.FillColor = (Color)n;
+        });
+
+        public static BindableProperty SubTextProperty = BindableProperty.Create(nameof(SubText), typeof(string), typeof(ListItemTemplate2), default(string), BindingMode.TwoWay, null, (b, o, n) =>
+        {
+            if(n != null && !string.IsNullOrEmpty((string)n))
+            {
+                ((ListItemTemplate2)b).subLabel.Text = (string)n;
+                ((ListItemTemplate2)b).subLabel.IsVisible = true;
+                ((ListItemTemplate2)b).SetTextVerticalAlignment();
+            }
+            
+        });
+
+        public static BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ListItemTemplate2), null, BindingMode.TwoWay, null, CommandPropertyChanged, null, null, null);
+        private readonly TapGestureRecognizer _tapGestureRecognizer = new TapGestureRecognizer();
+        public static BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ListItemTemplate2), null, BindingMode.TwoWay, null, CommandParameterPropertyChanged, null, null, null);
+
+        public string SubText
+        {
+            get { return (string)GetValue(SubTextProperty); }
+            set { SetValue(SubTextProperty, value); }
+        }
+
+        public ListItemTemplate2()
+        {
+            InitializeComponent();
+            GestureRecognizers.Add(_tapGestureRecognizer);
+        }
+
+        public string Text
+        {
+            get { return (string)GetValue(TextProperty); }
+            set { SetValue(TextProperty, value); }
+        }
+
+        public Color TextColor
+        {
+            get { return (Color)GetValue(TextColorProperty); }
+            set { SetValue(TextColorProperty, value); }
+        }
+
+
+        public Color IconColor
+        {
+            get { return (Color)GetValue(IconColorProperty); }
+            set { SetValue(IconColorProperty, value); }
+        }
+
+
+        public ICommand Command
+        {
+            get { return (ICommand)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        public object CommandParameter
+        {
+            get { return GetValue(CommandParameterProperty); }
+            set { SetValue(CommandParameterProperty, value); }
+        }
+
+        private static void CommandPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            ((ListItemTemplate2)bindable)._tapGestureRecognizer.Command = (ICommand)newValue;
+        }
+
+        private static void CommandParameterPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var control = (ListItemTemplate2)bindable;
+            if (newValue != null)
+            {
+                control._tapGestureRecognizer.CommandParameter = newValue;
+            }
+        }
+
+        private void SetTextVerticalAlignment()
+        {
+            if (string.IsNullOrEmpty(subLabel.Text))
+            {
+                label.VerticalTextAlignment = Xamarin.Forms.TextAlignment.Center;
+            }
+            else
+            {
+                label.VerticalTextAlignment = Xamarin.Forms.TextAlignment.End;
+            }
+        }
+    }
+}

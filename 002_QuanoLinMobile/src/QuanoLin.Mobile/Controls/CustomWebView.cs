@@ -1,0 +1,10 @@
+using System;
+using Xamarin.Forms;
+
+namespace QuanoLin.Mobile.Controls
+{
+    public class CustomWebView : WebView
+    {
+        public Action OnNewClaimTapped { get; set; }
+    }
+}

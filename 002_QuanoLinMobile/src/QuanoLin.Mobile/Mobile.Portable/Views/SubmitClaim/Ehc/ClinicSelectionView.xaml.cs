@@ -1,0 +1,12 @@
+using QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc;
+using QuanoLin.Mobile.ViewResources.SubmitClaim.Ehc;
+
+namespace QuanoLin.Mobile.Views.SubmitClaim.Ehc
+{
+    public class ClinicSelectionViewXaml : SubmitClaimContentPage<ClinicSelectionViewResources, ClinicSelectionViewModel>
+    {
+        public ClinicSelectionViewXaml()
+        {
+        }
+    }
+}

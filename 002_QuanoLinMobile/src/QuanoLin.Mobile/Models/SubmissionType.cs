@@ -1,0 +1,8 @@
+namespace QuanoLin.Mobile.Models
+{
+    public enum SubmissionType
+    {
+        RealTimeDetails,
+        Upload
+    }
+}

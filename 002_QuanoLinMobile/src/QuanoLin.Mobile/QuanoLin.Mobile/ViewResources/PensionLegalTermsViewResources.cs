@@ -1,0 +1,17 @@
+using System;
+using SymeFen.Mobile.Core;
+using QuanoLin.Mobile.ViewModels;
+using QuanoLin.Mobile.ViewModels.Coverage;
+
+namespace QuanoLin.Mobile.ViewResources
+{
+    public class PensionLegalTermsViewResources : SymeFen.Mobile.Core.ViewResources
+    {
+        protected override Type ViewModelType => typeof(PensionLegalTermsViewModel);
+ 
+        #region Member Variables
+
+        //No member variables or assigned members
+        #endregion
+    }
+}

@@ -1,0 +1,10 @@
+namespace QuanoLin.Mobile.Views.Onboarding
+{
+    public class OnboardingViewXaml : PrinelorContentPage<ViewResources.OnboardingViewResources, ViewModels.OnboardingViewModel>
+    {
+        public OnboardingViewXaml()
+        {
+
+        }
+    }
+}

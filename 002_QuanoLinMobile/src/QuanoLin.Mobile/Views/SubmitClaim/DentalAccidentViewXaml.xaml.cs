@@ -1,0 +1,12 @@
+using QuanoLin.Mobile.ViewModels.SubmitClaim;
+using QuanoLin.Mobile.ViewResources.SubmitClaim;
+
+namespace QuanoLin.Mobile.Views.SubmitClaim
+{
+    public class DentalAccidentViewXaml : SubmitClaimContentPage<DentalAccidentViewResources, DentalAccidentViewModel>
+    {
+        public DentalAccidentViewXaml()
+        {
+        }
+    }
+}

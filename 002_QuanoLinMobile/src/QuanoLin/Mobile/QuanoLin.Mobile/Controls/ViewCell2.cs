@@ -1,0 +1,27 @@
+using Xamarin.Forms;
+
+namespace QuanoLin.Mobile.Controls
+{
+  public class ViewCell2 : ViewCell
+    {
+        public static BindableProperty CommandProperty = BindableProperty.Create(
+            "Command",
+            typeof(Command),
+            typeof(ViewCell2),
+            null,
+            defaultBindingMode: BindingMode.OneWay);
+
+        public Command Command
+        {
+            get { return (Command)GetValue(CommandProperty); }
+            set { SetValue(CommandProperty, value); }
+        }
+
+        protected override void OnTapped()
+        {
+            base.OnTapped();
+
+            Command?.Execute(null);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace QuanoLin.Mobile.Models
+{
+    public enum ClinicObservableGroupedType
+    {
+        PreviousClinics,
+        NewClinics,
+        SearchedClinics,
+    }
+}

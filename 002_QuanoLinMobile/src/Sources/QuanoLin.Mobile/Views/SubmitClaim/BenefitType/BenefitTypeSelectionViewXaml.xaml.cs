@@ -1,0 +1,13 @@
+using QuanoLin.Mobile.ViewModels.SubmitClaim;
+using QuanoLin.Mobile.ViewResources.SubmitClaim;
+
+namespace QuanoLin.Mobile.Views.SubmitClaim
+{
+    public class BenefitTypeSelectionViewXaml : 
+        SubmitClaimContentPage<BenefitTypeSelectionViewResources, BenefitTypeSelectionViewModel>
+    {
+        public BenefitTypeSelectionViewXaml()
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuanoLin.Mobile.Views.SubmitClaim.ClaimReview.Controls
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class ExpenseReceiptsSection
+	{
+		public ExpenseReceiptsSection()
+		{
+			InitializeComponent();
+		}
+	}
+}

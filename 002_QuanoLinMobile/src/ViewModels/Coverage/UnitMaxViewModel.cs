@@ -1,0 +1,16 @@
+using QuanoLin.Mobile.Models;
+using QuanoLin.Mobile.ViewResources;
+using SymeFen.Mobile.Core;
+
+namespace QuanoLin.Mobile.ViewModels.Coverage
+{
+    public class UnitMaxViewModel : ViewModel<UnitMaxViewResources>
+    {
+        private BatchableObservableCollection<BenefitMaxObservable> _BenefitMaxListItems;
+        public BatchableObservableCollection<BenefitMaxObservable> BenefitMaxListItems
+        {
+            get => _BenefitMaxListItems;
+            set => SetProperty(ref _BenefitMaxListItems, value);
+        }
+    }
+}

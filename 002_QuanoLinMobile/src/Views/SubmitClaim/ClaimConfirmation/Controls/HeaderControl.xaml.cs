@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace QuanoLin.Mobile.Views.SubmitClaim.ClaimConfirmation
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class HeaderControl : Grid
+    {
+        public HeaderControl() {
+            InitializeComponent();
+        }
+    }
+
+}
