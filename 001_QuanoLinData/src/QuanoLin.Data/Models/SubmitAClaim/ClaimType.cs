@@ -1,0 +1,7 @@
+namespace QuanoLin.Data.Models.SubmitAClaim
+{
+    public enum ClaimType
+    {
+        NonCan
+    }
+}

@@ -1,0 +1,43 @@
+using Newtonsoft.Json;
+using QuanoLin.Data.Models;
+using QuanoLin.Data.Models.Mobile;
+using Xunit;
+using File = QuanoLin.Data.Models.FileUrls.File;
+
+namespace QuanoLin.Tests
+{
+    // Rules of the data library that the receipt and sign-in jobs rest on.
+    public class DataModelTests
+    {
+        [Theory]
+        [InlineData("receipt.JPG", "JPG", "image/jpeg")]
+        [InlineData("scan.png", "png", "image/png")]
+        [InlineData("eob.pdf", "pdf", "application/pdf")]
+        [InlineData("noextension", "", "application/octet-stream")]
+        public void FileTypeComesFromTheFileName(string name, string extension, string contentType)
+        {
+            var file = new File { FileName = name };
+
+            Assert.Equal(extension, file.FileExtension);
+            Assert.Equal(contentType, file.ContentType);
+        }
+
+        [Fact]
+        public void ActivationAccountSendsOnlyItsFields()
+        {
+            var json = JsonConvert.SerializeObject(new ActivationAccount { Username = "u", Password = "p", ConfirmPassword = "p" });
+
+            Assert.DoesNotContain("IsPasswordEmpty", json);
+            Assert.Contains("\"ConfirmPassword\":\"p\"", json);
+        }
+
+        [Fact]
+        public void MobileSummaryReadsTheCamelCaseWire()
+        {
+            var summary = JsonConvert.DeserializeObject<MobileSummary>("{\"userProfile\":{\"username\":\"jdoe\",\"securityQuestions\":[\"q1\"]}}");
+
+            Assert.Equal("jdoe", summary.UserProfile.Username);
+            Assert.Equal("q1", summary.UserProfile.SecurityQuestions[0]);
+        }
+    }
+}
