@@ -6,38 +6,38 @@ using Xamarin.Forms.Xaml;
 namespace QuanoLin.Mobile.Controls
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class ListItemTemplate2 : ContentView
+    public partial class ListItemTemplate : ContentView
     {
-        public static BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(ListItemTemplate2), Color.Black, BindingMode.TwoWay, null, (b,o,n) => 
+        public static BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(ListItemTemplate), Color.Black, BindingMode.TwoWay, null, (b,o,n) => 
         {
-            ((ListItemTemplate2)b).label.TextColor = (Color)n;
+            ((ListItemTemplate)b).label.TextColor = (Color)n;
         });
 
-        public static BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(ListItemTemplate2), default(string), BindingMode.TwoWay, null, (b, o, n) =>
+        public static BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(ListItemTemplate), default(string), BindingMode.TwoWay, null, (b, o, n) =>
         {
-            ((ListItemTemplate2)b).label.Text = (string)n;
-            ((ListItemTemplate2)b).SetTextVerticalAlignment();
+            ((ListItemTemplate)b).label.Text = (string)n;
+            ((ListItemTemplate)b).SetTextVerticalAlignment();
         });
 
-        public static BindableProperty IconColorProperty = BindableProperty.Create(nameof(IconColor), typeof(Color), typeof(ListItemTemplate2), Color.Black, BindingMode.TwoWay, null, (b, o, n) =>
+        public static BindableProperty IconColorProperty = BindableProperty.Create(nameof(IconColor), typeof(Color), typeof(ListItemTemplate), Color.Black, BindingMode.TwoWay, null, (b, o, n) =>
         {
-            ((ListItemTemplate2)b).icon.FillColor = (Color)n;
+            ((ListItemTemplate)b).icon.FillColor = (Color)n;
         });
 
-        public static BindableProperty SubTextProperty = BindableProperty.Create(nameof(SubText), typeof(string), typeof(ListItemTemplate2), default(string), BindingMode.TwoWay, null, (b, o, n) =>
+        public static BindableProperty SubTextProperty = BindableProperty.Create(nameof(SubText), typeof(string), typeof(ListItemTemplate), default(string), BindingMode.TwoWay, null, (b, o, n) =>
         {
             if(n != null && !string.IsNullOrEmpty((string)n))
             {
-                ((ListItemTemplate2)b).subLabel.Text = (string)n;
-                ((ListItemTemplate2)b).subLabel.IsVisible = true;
-                ((ListItemTemplate2)b).SetTextVerticalAlignment();
+                ((ListItemTemplate)b).subLabel.Text = (string)n;
+                ((ListItemTemplate)b).subLabel.IsVisible = true;
+                ((ListItemTemplate)b).SetTextVerticalAlignment();
             }
             
         });
 
-        public static BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ListItemTemplate2), null, BindingMode.TwoWay, null, CommandPropertyChanged, null, null, null);
+        public static BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ListItemTemplate), null, BindingMode.TwoWay, null, CommandPropertyChanged, null, null, null);
         private readonly TapGestureRecognizer _tapGestureRecognizer = new TapGestureRecognizer();
-        public static BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ListItemTemplate2), null, BindingMode.TwoWay, null, CommandParameterPropertyChanged, null, null, null);
+        public static BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ListItemTemplate), null, BindingMode.TwoWay, null, CommandParameterPropertyChanged, null, null, null);
 
         public string SubText
         {
@@ -45,7 +45,7 @@ namespace QuanoLin.Mobile.Controls
             set { SetValue(SubTextProperty, value); }
         }
 
-        public ListItemTemplate2()
+        public ListItemTemplate()
         {
             InitializeComponent();
             GestureRecognizers.Add(_tapGestureRecognizer);
@@ -85,12 +85,12 @@ namespace QuanoLin.Mobile.Controls
 
         private static void CommandPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            ((ListItemTemplate2)bindable)._tapGestureRecognizer.Command = (ICommand)newValue;
+            ((ListItemTemplate)bindable)._tapGestureRecognizer.Command = (ICommand)newValue;
         }
 
         private static void CommandParameterPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var control = (ListItemTemplate2)bindable;
+            var control = (ListItemTemplate)bindable;
             if (newValue != null)
             {
                 control._tapGestureRecognizer.CommandParameter = newValue;

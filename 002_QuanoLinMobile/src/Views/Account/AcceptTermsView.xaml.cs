@@ -42,5 +42,7 @@ namespace QuanoLin.Mobile.Views.Account
 
     }
 
+#if LEFT_OUT_COPY // a fuller copy of this class is built (README: files left out)
     public abstract class AcceptTermsViewXaml : BaseContentPageView<AcceptTermsViewModel>{}
+#endif
 }

@@ -46,7 +46,9 @@ namespace QuanoLin.Mobile.Views.Claims
         }
     }
 
+#if LEFT_OUT_COPY // a fuller copy of this class is built (README: files left out)
     public class ClaimDetailsReceiptViewXaml : BaseContentPage<ClaimDetailsReceiptViewModel>
     {
     }
+#endif
 }

@@ -5,7 +5,9 @@ using Xamarin.Forms.Xaml;
 
 namespace QuanoLin.Mobile.Views.Claims
 {
+#if LEFT_OUT_COPY // the attribute stands on another piece of this partial class
     [XamlCompilation(XamlCompilationOptions.Compile)]
+#endif
     public partial class ClaimDetailsView : ClaimDetailsViewXaml
     {
         private object LoadClaimItemTemplate()

@@ -15,6 +15,8 @@ namespace QuanoLin.Mobile.Views.Resources
         }
     }
 
+#if LEFT_OUT_COPY // a fuller copy of this class is built (README: files left out)
     [EditorBrowsable(EditorBrowsableState.Never)]
     public class ResourcesHomeViewXaml : BaseContentPage<ResourcesHomeViewModel> {}
+#endif
 }

@@ -8,7 +8,7 @@ namespace QuanoLin.Mobile.Services.Api
     {
         private readonly string _apiPath;
 
-        public PrinelorApiService() : base("https://api.quanolin.com")
+        public PrinelorApiService() : base(Environment.GetEnvironmentVariable("QUANOLIN_API_URL") ?? "https://api.quanolin.com")
         {
             _apiPath = "/api/v1/";
         }

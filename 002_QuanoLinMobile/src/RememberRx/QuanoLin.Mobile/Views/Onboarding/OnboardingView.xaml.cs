@@ -16,9 +16,11 @@ namespace QuanoLin.Mobile.Views.Onboarding
         }
     }
 
+#if LEFT_OUT_COPY // a fuller copy of this class is built (README: files left out)
     public abstract class OnboardingViewXaml
         : BasePageXaml<ViewModels.OnboardingViewModel>
     {
 
     }
+#endif
 }

@@ -8,6 +8,7 @@ using QuanoLin.Mobile.Models;
 
 namespace QuanoLin.Mobile.Views.Account
 {
+#if LEFT_OUT_COPY // a fuller piece of this class is built (README: files left out)
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UserProfileView : UserProfileViewXaml
     {
@@ -16,6 +17,7 @@ namespace QuanoLin.Mobile.Views.Account
             InitializeComponent();
         }
     }
+#endif
 
     public class UserProfileViewXaml : PrinelorContentPage<UserProfileViewResources, UserProfileViewModel>
     {

@@ -29,6 +29,8 @@ namespace QuanoLin.Mobile.Views.SubmitClaim
         }
     }
     
+#if LEFT_OUT_COPY // a fuller copy of this class is built (README: files left out)
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public class ClaimConfirmationReasonCodesViewXaml : ProtectedContentPage<ClaimConfirmationReasonCodesViewModel> { }
+#endif
 }

@@ -1,0 +1,7 @@
+namespace QuanoLin.Mobile
+{
+    public interface IIpAddressManager
+    {
+        string GetIpAddress();
+    }
+}

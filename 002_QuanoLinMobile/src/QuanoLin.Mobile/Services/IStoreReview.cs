@@ -1,0 +1,7 @@
+namespace QuanoLin.Mobile.Services
+{
+    public interface IStoreReview
+    {
+        void RequestReview();
+    }
+}
