@@ -6,6 +6,7 @@ namespace QuanoLin.Data.Models
         Rejected,
         Reversed,
         Pending,
-        Unknown
+        Unknown,
+        Closed
     }
 }

@@ -100,7 +100,7 @@ namespace QuanoLin.Mobile.Models
                 && !string.IsNullOrEmpty(value?.BankTransitNumber);
         }
 
-        public static string GetImageForBenefitName(string BenefitCommonName)
+        public static string GetImageForBenefitName(this string BenefitCommonName)
         {
             switch (BenefitCommonName)
             {
@@ -132,7 +132,7 @@ namespace QuanoLin.Mobile.Models
             }
         }
 
-        public static Color GetColorForItem(string BenefitCommonName)
+        public static Color GetColorForItem(this string BenefitCommonName)
         {
             switch (BenefitCommonName)
             {

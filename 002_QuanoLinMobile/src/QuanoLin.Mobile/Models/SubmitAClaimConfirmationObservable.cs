@@ -1,5 +1,4 @@
 using QuanoLin.Data.Models.SubmitAClaim;
-using QuanoLin.Mobile.ViewResources.HomePage;
 using QuanoLin.Mobile.ViewResources.SubmitClaim;
 using SymeFen.Mobile.Core;
 using SymeFen.Mobile.Core.Manager;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using QuanoLin.Data.Models.SubmitAClaim;
 using QuanoLin.Mobile.ViewResources;
-using QuanoLin.Mobile.ViewResources.ValidationMessages;
 using SymeFen.Mobile.Core;
 using SymeFen.Mobile.Core.Manager;
 

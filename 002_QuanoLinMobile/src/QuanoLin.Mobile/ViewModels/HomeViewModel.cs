@@ -274,7 +274,7 @@ namespace QuanoLin.Mobile.ViewModels
                     try
                     {
                         IsBusy = true;
-                        MemberSummary memberSummary = await ApiServicesManager.Default.MemberApiService.GetMobileSummary();
+                        var memberSummary = await ApiServicesManager.Default.MemberApiService.GetMobileSummary();
                         MessagingManager.SendMobileSummaryUpdated();
                     }
                     catch (ApiException e)

@@ -4,7 +4,6 @@ using QuanoLin.Mobile.ViewResources;
 using System;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
-using QuanoLin.Mobile.Utilities;
 using System.IO;
 using Plugin.Media.Abstractions;
 using Plugin.Media;

@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Utilities;
 using QuanoLin.Mobile.ViewResources;
 using QuanoLin.Mobile.Views.Coverage;
 using SymeFen.Mobile.Core.Manager;

@@ -2,7 +2,6 @@ using SymeFen.Mobile.Core;
 using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.ViewResources;
 using QuanoLin.Data.Models;
-using QuanoLin.Mobile.Utilities;
 using Xamarin.Forms;
 using Microsoft.AppCenter.Crashes;
 

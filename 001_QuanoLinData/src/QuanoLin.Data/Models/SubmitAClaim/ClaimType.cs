@@ -2,6 +2,9 @@ namespace QuanoLin.Data.Models.SubmitAClaim
 {
     public enum ClaimType
     {
-        NonCan
+        NewClaim,
+        HcsaClaim,
+        BenefitClaim = NewClaim,
+        NonCan = NewClaim
     }
 }

@@ -1,6 +1,5 @@
 using SymeFen.Mobile.Controls.Core;
 
-using QuanoLin.Mobile.Helpers;
 using QuanoLin.Mobile.ViewModels.SubmitClaim;
 using QuanoLin.Mobile.ViewResources.SubmitClaim;
 

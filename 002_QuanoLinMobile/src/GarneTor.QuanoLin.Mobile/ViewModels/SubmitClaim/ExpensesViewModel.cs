@@ -8,7 +8,7 @@ using Xamarin.Forms;
 namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 {
     public abstract class ExpensesViewModel<TViewResources, TObservableObject> : SubmitClaimViewModel<TViewResources>
-        where TViewResources : ViewResources
+        where TViewResources : SymeFen.Mobile.Core.ViewResources
         where TObservableObject : ObservableObject
     {
         BatchableObservableCollection<TObservableObject> _ExpenseLineItems;

@@ -19,7 +19,7 @@ namespace QuanoLin.Mobile.Views.Account
         {
             InitializeComponent();
 
-            InitializeInternal(fadeLoginView: true, enableChangeMode: false);
+            InitializeInternal(listenPropertyChanged: true, useLightWindowColor: false);
 
             ShowContentBasedOnActivationState(false);
             ViewModel.CurrentUsername = username;

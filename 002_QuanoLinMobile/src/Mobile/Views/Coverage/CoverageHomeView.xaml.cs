@@ -1,5 +1,4 @@
 using Plugin.Media.Abstractions;
-using QuanoLin.Mobile.Views.Coverage.ChooseFile;
 
 namespace QuanoLin.Mobile.Views.Coverage
 {

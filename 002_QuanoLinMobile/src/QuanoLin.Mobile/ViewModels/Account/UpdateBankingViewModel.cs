@@ -1,5 +1,4 @@
 using QuanoLin.Data.Models;
-using QuanoLin.Mobile.Extensions;
 using QuanoLin.Mobile.ViewResources.Account;
 using SymeFen.Mobile.Controls;
 using SymeFen.Mobile.Core;

@@ -20,7 +20,7 @@ namespace QuanoLin.Mobile.ViewModels.Resources
 
     #endregion
 
-    public class ResourcesHomeViewModel : ViewModel<ResourcesHomeViewResources>
+    public class ResourcesHomeViewModel : Mobile.ViewModels.ViewModel<ResourcesHomeViewResources>
     {
         #region Fields
 

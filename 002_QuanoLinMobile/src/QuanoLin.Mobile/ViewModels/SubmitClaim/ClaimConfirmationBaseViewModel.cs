@@ -9,7 +9,7 @@ using Xamarin.Forms;
 
 namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 {
-    public abstract class ClaimConfirmationBaseViewModel<T> : SubmitClaimViewModel<T> where T : ViewResources
+    public abstract class ClaimConfirmationBaseViewModel<T> : SubmitClaimViewModel<T> where T : SymeFen.Mobile.Core.ViewResources
     {
         private string _ConfirmationHeaderImage = "";
         public string ConfirmationHeaderImage

@@ -181,7 +181,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                 ConfirmationHeaderImage = "resource://QuanoLin.Mobile.Images.SubmitClaim.status-pending.svg";
                 ConfirmationFullText = "";
 
-                if (this.SubmitNewClaimState.SubmissionType == SubmitClaimType.NewClaim)
+                if (this.SubmitNewClaimState.ClaimType == ClaimType.NewClaim)
                 {
                     ClaimLineTextVisible = claimConfirmation.ClaimLines != null;
                     ShowClaimSummaryDetails = true;

@@ -8,7 +8,7 @@ using Xamarin.Forms;
 
 namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 {
-	public abstract class SubmitClaimViewModel<T> : ViewModel<T> where T : ViewResources
+	public abstract class SubmitClaimViewModel<T> : ViewModel<T> where T : SymeFen.Mobile.Core.ViewResources
 	{
 		private Command _BackTappedCommand;
 		private Command _NextTappedCommand;

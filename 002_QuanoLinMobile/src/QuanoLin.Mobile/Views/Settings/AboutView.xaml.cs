@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using QuanoLin.Mobile.ViewModels.Base;
 using QuanoLin.Mobile.ViewModels.Settings;
-using QuanoLin.Resources;
 
 namespace QuanoLin.Mobile.Views.Settings
 {
@@ -13,7 +11,7 @@ namespace QuanoLin.Mobile.Views.Settings
         public AboutView ()
         {
             InitializeComponent ();
-            InitializeInternal(useCustomHeader: true);
+            InitializeInternal(listenPropertyChanged: true);
 
             SetContent(ViewModel.Content);
         }

@@ -1,9 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using QuanoLin.Mobile.Constants;
-using QuanoLin.Mobile.Helpers;
-using QuanoLin.Mobile.TemplatedViews;
 using QuanoLin.Mobile.ViewModels.Settings;
 using QuanoLin.Mobile.ViewResources;
 

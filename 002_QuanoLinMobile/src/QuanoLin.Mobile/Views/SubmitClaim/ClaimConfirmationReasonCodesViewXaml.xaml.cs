@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Extensions;
 using QuanoLin.Mobile.ViewModels.SubmitClaim;
 using QuanoLin.Mobile.ViewResources.SubmitClaim;
 using SymeFen.Mobile.Core.DataBinding;

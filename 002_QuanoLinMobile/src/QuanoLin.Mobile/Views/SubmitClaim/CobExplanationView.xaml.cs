@@ -1,13 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
-using QuanoLin.Mobile.Shared.Constants;
-using QuanoLin.Mobile.Shared.Utility;
 using QuanoLin.Mobile.ViewModels.SubmitClaim;
 using QuanoLin.Mobile.ViewResources.SubmitClaim;
 using Plugin.Media.Abstractions;
 using SymeFen.Mobile.Controls.Views;
-using QuanoLin.Data.Models.Membership;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
@@ -25,7 +22,7 @@ namespace QuanoLin.Mobile.Views.SubmitClaim
 			ViewModel.PropertyChanged += OnViewModelPropertyChanged;
 			this.On<iOS>().SetUseSafeArea(true);
 
-			InitializeInternal(showActivityIndicatorOnAppear: false, showMessageBannerOnAppear: false);
+			InitializeInternal(listenPropertyChanged: false, useLightWindowColor: false);
 
 			ViewModel.DoneCallback = doneCallback;
 

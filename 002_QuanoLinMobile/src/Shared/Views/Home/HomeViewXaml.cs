@@ -1,5 +1,4 @@
 using QuanoLin.Mobile.Controls;
-using QuanoLin.Mobile.Extensions;
 using QuanoLin.Mobile.ViewModels;
 using QuanoLin.Mobile.ViewResources;
 using Xamarin.Forms;

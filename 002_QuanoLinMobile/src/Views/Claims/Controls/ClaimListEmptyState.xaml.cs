@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Views.Pages.Claims;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

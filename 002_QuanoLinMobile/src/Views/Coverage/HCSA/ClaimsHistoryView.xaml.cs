@@ -3,7 +3,6 @@ using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.ViewModels.Coverage;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using QuanoLin.Mobile.ViewModels.Coverage.Models;
 using Xamarin.Forms.PlatformConfiguration;
 
 namespace QuanoLin.Mobile.Views.Coverage

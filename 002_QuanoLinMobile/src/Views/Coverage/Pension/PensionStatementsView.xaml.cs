@@ -14,7 +14,7 @@ namespace QuanoLin.Mobile.Views.Coverage
 		public PensionStatementsView(BatchableObservableCollection<AnnualStatementObservable> statements)
 		{
             InitializeComponent();
-            InitializeInternal(useMvvmStateSelection: false, useCdsLogger: false);
+            InitializeInternal(listenPropertyChanged: false, useLightWindowColor: false);
 
             this.ViewModel.Statements = statements;
 		}

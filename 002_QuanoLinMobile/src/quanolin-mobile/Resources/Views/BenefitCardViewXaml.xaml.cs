@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Infrastructure.XamarinForms;
 using QuanoLin.Mobile.ViewModels.Resources;
 using QuanoLin.Mobile.ViewResources;
 

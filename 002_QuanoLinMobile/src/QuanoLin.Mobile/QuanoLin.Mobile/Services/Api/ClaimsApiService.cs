@@ -1,9 +1,6 @@
 using QuanoLin.Data.Models;
-using QuanoLin.Data.Models.Core;
 using QuanoLin.Data.Models.SubmitAClaim;
-using QuanoLin.Mobile.Localization;
 using QuanoLin.Mobile.Models;
-using QuanoLin.Mobile.Services.Membership;
 using System;
 using System.Collections.Generic;
 using System.Linq;

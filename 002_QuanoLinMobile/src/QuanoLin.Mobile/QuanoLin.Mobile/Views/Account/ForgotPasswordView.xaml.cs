@@ -8,7 +8,7 @@ namespace QuanoLin.Mobile.Views.Account
         public ForgotPasswordView()
         {
             InitializeComponent();
-            InitializeInternal(isFromSignup: false, isFromForgot: false);
+            InitializeInternal(listenPropertyChanged: false, useLightWindowColor: false);
         }
     }
 }

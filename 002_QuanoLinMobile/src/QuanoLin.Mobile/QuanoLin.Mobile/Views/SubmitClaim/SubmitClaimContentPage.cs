@@ -9,7 +9,7 @@ using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 namespace QuanoLin.Mobile.Views.SubmitClaim
 {
     public class SubmitClaimContentPage<TViewResources, TViewModel> : PrinelorContentPage<TViewResources, TViewModel>
-        where TViewResources : ViewResources
+        where TViewResources : SymeFen.Mobile.Core.ViewResources
         where TViewModel : SubmitClaimViewModel<TViewResources>
     {
         public SubmitClaimContentPage()

@@ -7,7 +7,6 @@ using SymeFen.Mobile.Controls;
 using SymeFen.Mobile.Core;
 using QuanoLin.Mobile.ViewResources.SubmitClaim.Ehc;
 using Microsoft.AppCenter.Crashes;
-using QuanoLin.Common;
 
 namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc
 {

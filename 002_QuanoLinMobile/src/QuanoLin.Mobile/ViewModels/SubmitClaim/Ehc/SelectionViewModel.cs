@@ -7,12 +7,9 @@ using SymeFen.Mobile.Core;
 using QuanoLin.Mobile.Views.SubmitClaim;
 using QuanoLin.Data.Models.SubmitAClaim;
 using QuanoLin.Data.Models;
-using QuanoLin.Mobile.Views.Common;
 using QuanoLin.Mobile.Models;
-using QuanoLin.Common;
 using QuanoLin.Mobile.ViewResources.SubmitClaim.Ehc;
 using Microsoft.AppCenter.Crashes;
-using QuanoLin.Mobile.ViewResources.Common;
 using QuanoLin.Mobile.Views.SubmitClaim.Ehc;
 
 namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using QuanoLin.Data.Models;
 using QuanoLin.Data.Models.SubmitAClaim;
 using QuanoLin.Mobile.Models;
-using QuanoLin.Mobile.Services.RetrieveClaims;
 using QuanoLin.Mobile.ViewResources.SubmitClaim.Hcsa;
 using SymeFen.Mobile.Core;
 using SymeFen.Mobile.Core.Logger;

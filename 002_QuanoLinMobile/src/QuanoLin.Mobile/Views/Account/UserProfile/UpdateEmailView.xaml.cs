@@ -15,7 +15,7 @@ namespace QuanoLin.Mobile.Views.Account
             cancelButton.Text = ViewModel.StringResources.GetCommonField("cancelButton");
             passwordEntry.ReturnCommand = new Command(() => email.Focus());
             email.ReturnCommand = new Command(() => confirmEmail.Focus());
-            InitializeInternal(hideTabs: false, hideFloatingButton: false);
+            InitializeInternal(listenPropertyChanged: false, useLightWindowColor: false);
         }
     }
 }

@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Core.BaseScreen;
 using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.Services;
 using QuanoLin.Mobile.ViewModels.Coverage;

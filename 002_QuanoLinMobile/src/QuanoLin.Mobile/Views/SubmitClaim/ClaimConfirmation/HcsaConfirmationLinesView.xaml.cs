@@ -2,6 +2,7 @@ using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.ViewModels.SubmitClaim.ClaimConfirmation;
 using SymeFen.Mobile.Core;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Xamarin.Forms.Xaml;
 

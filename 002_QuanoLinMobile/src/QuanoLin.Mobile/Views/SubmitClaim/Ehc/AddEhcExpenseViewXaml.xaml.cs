@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 
-using QuanoLin.Mobile.Business.Profile.Device;
 using QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc;
 using QuanoLin.Mobile.ViewResources.SubmitClaim.Ehc;
 

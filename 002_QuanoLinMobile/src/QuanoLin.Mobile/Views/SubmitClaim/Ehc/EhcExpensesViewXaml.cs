@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Utils;
 using QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc;
 using QuanoLin.Mobile.ViewResources.SubmitClaim.Ehc;
 using Xamarin.Forms;

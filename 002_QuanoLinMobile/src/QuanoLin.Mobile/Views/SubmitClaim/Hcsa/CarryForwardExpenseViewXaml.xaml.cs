@@ -8,6 +8,8 @@ namespace QuanoLin.Mobile.Views.SubmitClaim.Hcsa
 {
 	public partial class CarryForwardExpenseViewXaml : ClaimContentPage<CarryForwardExpenseViewResources, CarryForwardExpenseViewModel>
 	{
+		internal override Grid Footer => null;
+
 		public CarryForwardExpenseViewXaml()
 		{
 		}

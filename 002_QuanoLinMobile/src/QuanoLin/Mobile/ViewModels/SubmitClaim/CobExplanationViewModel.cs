@@ -9,14 +9,14 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
     {
         public CobExplanationViewModel()
         {
-            StartRetrievingContent("cobExplanation", ContentCallback, loadCachedContentFirst:false);
+            StartRetrievingContent("cobExplanation", ContentCallback, forceRefresh: true);
         }
 
         private void ContentCallback(ContentItemText t)
         {
             if (t == null)
             {
-                StartRetrievingContent("cobExplanation", ContentCallback, loadCachedContentFirst: true);
+                StartRetrievingContent("cobExplanation", ContentCallback, forceRefresh: false);
             }
             else 
             {

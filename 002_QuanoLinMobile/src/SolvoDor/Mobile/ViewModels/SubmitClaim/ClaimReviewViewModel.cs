@@ -14,7 +14,6 @@ using QuanoLin.Mobile.Views.Account;
 using QuanoLin.Mobile.Views.SubmitClaim;
 using QuanoLin.Mobile.Views.SubmitClaim.ClaimConfirmation;
 using QuanoLin.Mobile.Views.SubmitClaim.ClaimReview;
-using QuanoLin.Mobile.Views.SubmitClaim.Drug;
 using QuanoLin.Mobile.Views.SubmitClaim.Ehc;
 using SymeFen.Mobile.Core;
 using SymeFen.Mobile.Core.Manager;

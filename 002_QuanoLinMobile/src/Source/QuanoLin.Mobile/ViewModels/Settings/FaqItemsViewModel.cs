@@ -83,7 +83,7 @@ namespace QuanoLin.Mobile.ViewModels.Settings
         {
             if (string.IsNullOrEmpty(value))
             {
-                FaqItems.AddRange(_items, overrideChangeNotification: true);
+                FaqItems.AddRange(_items, replaceAll: true);
             }
             else
             {
@@ -91,7 +91,7 @@ namespace QuanoLin.Mobile.ViewModels.Settings
                 FaqItems.AddRange(_items.Where((t) => 
                 {
                     return t.Question.Content.ToLower().Contains(searchTerm) || t.Answer.Content.ToLower().Contains(searchTerm);
-                }), overrideChangeNotification:true);
+                }), replaceAll: true);
             }
 
             CanLoadMore = FaqItems.Count > 0;

@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Globalization;
 using QuanoLin.Mobile.ViewModels.Coverage;
 using QuanoLin.Mobile.ViewResources;
 using Xamarin.Forms;

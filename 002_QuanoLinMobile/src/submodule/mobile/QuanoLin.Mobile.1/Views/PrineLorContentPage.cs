@@ -11,8 +11,8 @@ using QuanoLin.Mobile.ViewModels;
 namespace QuanoLin.Mobile.Views
 {
     public abstract class PrinelorContentPage<TViewResources, TViewModel> : ContentPage
-                where TViewResources : ViewResources
-                where TViewModel : ViewModel<TViewResources>
+                where TViewResources : SymeFen.Mobile.Core.ViewResources
+                where TViewModel : QuanoLin.Mobile.ViewModels.ViewModel<TViewResources>
     {
 
         public bool ListenPropertyChanged { get; private set; }

@@ -1,10 +1,6 @@
-using QuanoLin.Mobile.Resources;
-using QuanoLin.Mobile.Services.Profile;
 using QuanoLin.Mobile.Triggers;
 using QuanoLin.Mobile.ViewModels.Claims;
 using QuanoLin.Mobile.ViewModels.Coverage;
-using QuanoLin.Mobile.Views.Abstractions;
-using QuanoLin.Mobile.Views.Coverage.Setup.post;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

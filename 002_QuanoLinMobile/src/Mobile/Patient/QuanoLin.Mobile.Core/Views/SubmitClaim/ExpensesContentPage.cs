@@ -7,7 +7,7 @@ namespace QuanoLin.Mobile.Views.SubmitClaim
 {
     public class ExpensesContentPage<TViewResources, TViewModel> : SubmitClaimContentPage<TViewResources, TViewModel> 
         where TViewModel : SubmitClaimViewModel<TViewResources>
-        where TViewResources : ViewResources
+        where TViewResources : SymeFen.Mobile.Core.ViewResources
     {
         public ExpensesContentPage()
         {

@@ -46,5 +46,10 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.ClaimConfirmation
             }));
         }
         #endregion
+
+        protected override System.Threading.Tasks.Task NextButtonTappedInternal()
+        {
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
     }
     }

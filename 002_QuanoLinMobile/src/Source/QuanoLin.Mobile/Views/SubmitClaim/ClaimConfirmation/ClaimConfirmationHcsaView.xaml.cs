@@ -12,7 +12,7 @@ namespace QuanoLin.Mobile.Views.SubmitClaim.ClaimConfirmation
         public ClaimConfirmationHcsaView(List<SubmitAClaimConfirmation> items)
         {
             InitializeComponent();
-            InitializeInternal(disableBackButton: false, disableNextButton: false);
+            InitializeInternal(listenPropertyChanged: false, useLightWindowColor: false);
 
             ViewModel.SetClaimConfirmation(items);
 

@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.Globalization;
 using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.ViewModels.Coverage;
 using QuanoLin.Mobile.Views.Coverage.Controls;

@@ -1,4 +1,3 @@
-using QuanoLin.Mobile.ViewModels.Base;
 using Xamarin.Forms;
 using Color = Xamarin.Forms.Color;
 

@@ -1,6 +1,5 @@
 using QuanoLin.Mobile.ViewModels.SubmitClaim;
 using QuanoLin.Mobile.ViewResources.SubmitClaim;
-using SymeFen.Mobile.Core.ViewResources;
 
 namespace QuanoLin.Mobile.Views.SubmitClaim
 {

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using QuanoLin.Api;
+using QuanoLin.Mobile.Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuanoLin.Tests
+{
+    // The API stand-in, started once in this process on a free loopback port.
+    public sealed class Backend : IDisposable
+    {
+        public ApiServer Server { get; } = ApiServer.Start(0);
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    [CollectionDefinition("app")]
+    public class AppCollection : ICollectionFixture<Backend>
+    {
+    }
+
+    // The app as a person uses it: the host (the phone) in its own process, on its own device storage.
+    public sealed class Phone : IDisposable
+    {
+        readonly Backend _backend;
+        HostProcess _host;
+
+        public Phone(Backend backend, string dataDirectory = null)
+        {
+            _backend = backend;
+            DataDirectory = dataDirectory ?? Path.Combine(Path.GetTempPath(), "quanolin-test-" + Guid.NewGuid().ToString("N"));
+            Start();
+        }
+
+        public string DataDirectory { get; }
+
+        public string Screen => _host.Screen;
+
+        public string Output => _host.Output;
+
+        public string Do(string command) => _host.Send(command);
+
+        public void Restart()
+        {
+            _host.Dispose();
+            Start();
+        }
+
+        // Taps through onboarding to the login page, signs in and accepts the terms: the member's home.
+        public Phone SignIn(string username = "jdoe", string password = "Password1")
+        {
+            Do("tap Get started");
+            Do($"type usernameEntry = {username}");
+            Do($"type passwordEntry = {password}");
+            Do("tap Login");
+            if (Do("wait AcceptTermsView 20").Contains("AcceptTermsView"))
+            {
+                Do("tap Checkbox");
+                Do("tap doneBtn");
+            }
+            Do("wait HomeView 20");
+            return this;
+        }
+
+        void Start()
+        {
+            _host = new HostProcess(DataDirectory, new Dictionary<string, string> { ["QUANOLIN_API_URL"] = _backend.Server.BaseUrl });
+        }
+
+        public void Dispose()
+        {
+            _host.Dispose();
+            Directory.Delete(DataDirectory, true);
+        }
+    }
+}
