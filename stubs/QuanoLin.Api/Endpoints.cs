@@ -237,7 +237,9 @@ namespace QuanoLin.Api
                 FilterDetails = new ClaimsFilterCriteria
                 {
                     Benefits = new[] { new ClaimsFilter { Label = "All", Id = 0 } }.Concat(store.BenefitTypes.Select((b, i) => new ClaimsFilter { Label = b.Name, Id = i + 1 })).ToList(),
-                    Statuses = new[] { "All", "Approved", "Rejected", "Reversed", "Pending" }.Select((s, i) => new ClaimsFilter { Label = s, Id = i }).ToList(),
+                    // the app's status picker leaves out the entry at index 1
+                    Statuses = new[] { new ClaimsFilter { Label = "All", Id = 0 } }.Concat(new[] { ClaimStatus.Unknown, ClaimStatus.Approved, ClaimStatus.Rejected, ClaimStatus.Reversed, ClaimStatus.Pending }
+                        .Select(s => new ClaimsFilter { Label = s.ToString(), Id = (int)s + 1 })).ToList(),
                     Patient = new[] { new ClaimsFilter { Label = "All", Id = 0 } }.Concat(m.People().Select(p => new ClaimsFilter { Label = m.NameOf(p), Id = p.DepId })).ToList()
                 },
                 Claims = QueryClaims(store, m, today.AddDays(-365 * 3), today, 1, 20, 0, 0, 0, false),

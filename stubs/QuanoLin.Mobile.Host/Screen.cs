@@ -49,8 +49,8 @@ namespace QuanoLin.Mobile.Host
         // What the page shows: the navigation bar's title views, then its content.
         static IEnumerable<Element> Roots(Page page) => Platform.VisiblePages.Select(p => NavigationPage.GetTitleView(p)).Where(v => v != null).Concat(Platform.GetChildren(page));
 
-        // Shown: visible, not fully transparent, and so are all its ancestors (Walk and Shown only descend through shown elements).
-        static bool IsShown(Element e) => !(e is VisualElement v) || v.IsVisible && v.Opacity > 0;
+        // Shown: visible, not fully transparent, not scaled to nothing, and so are all its ancestors (Walk and Shown only descend through shown elements).
+        static bool IsShown(Element e) => !(e is VisualElement v) || v.IsVisible && v.Opacity > 0 && v.Scale > 0;
 
         // Every shown element of the current page with its depth, toolbar items first.
         public static IEnumerable<(Element Element, int Depth)> Shown()
@@ -128,7 +128,7 @@ namespace QuanoLin.Mobile.Host
 
         public static bool IsImage(Element e)
         {
-            for (var type = e.GetType(); type != null && type != typeof(View); type = type.BaseType)
+            for (var type = e.GetType(); type != null && type != typeof(View) && !(e is Layout); type = type.BaseType)
             {
                 if (type.Name.Contains("Image"))
                 {
@@ -223,6 +223,10 @@ namespace QuanoLin.Mobile.Host
                 else if (label != "" && !IsImage(e) && !(e is BoxView) && !(e is Layout))
                 {
                     Add(e.GetType().Name, null);
+                }
+                else if (((e as Image)?.Source ?? (e as FFImageLoading.Forms.CachedImage)?.Source)?.ToString() == "stream")
+                {
+                    Add("Image", "picture");
                 }
                 return;
             }

@@ -1,5 +1,6 @@
 // Stand-in for SymeFen.Mobile.Core (ViewModel<T>, its telemetry): written from the app's callers; telemetry records nothing.
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Xamarin.Forms;
@@ -13,7 +14,7 @@ namespace SymeFen.Mobile.Core
         string _title;
         bool _showNavigationBackButton = true;
         bool _showNavigationBar = true;
-        bool _canLoadMore;
+        bool _canLoadMore = true; // the HCSA lists only ever turn load-more off
 
         public ViewModel()
         {
@@ -74,9 +75,9 @@ namespace SymeFen.Mobile.Core
         {
             get
             {
+                // The top modal NavigationPage's stack, else the main page's: a plain modal page (a loading page) has none.
                 var main = Application.Current.MainPage;
-                var modals = main.Navigation.ModalStack;
-                return modals.Count > 0 ? modals[modals.Count - 1].Navigation : main.Navigation;
+                return (main.Navigation.ModalStack.LastOrDefault(p => p is NavigationPage) ?? main).Navigation;
             }
         }
 

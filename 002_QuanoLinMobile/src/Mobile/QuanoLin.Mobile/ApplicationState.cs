@@ -39,7 +39,7 @@ namespace QuanoLin.Mobile
 
         public List<BenefitType> BenefitTypes { get => _Summary.BenefitTypes; set { _Summary.BenefitTypes = value; Save(); } }
 
-        public ClaimFilterDetails ClaimFilterDetails { get; set; }
+        public ClaimFilterDetails ClaimFilterDetails { get; set; } = new ClaimFilterDetails();
 
         public bool SubmitClaimMemberResponsibilitiesAgreedTo { get; set; }
 
@@ -65,7 +65,7 @@ namespace QuanoLin.Mobile
         public void Clear()
         {
             _Summary = new MobileSummary();
-            ClaimFilterDetails = null;
+            ClaimFilterDetails = new ClaimFilterDetails();
             SubmitClaimMemberResponsibilitiesAgreedTo = false;
             SubmitNewClaimState = new SubmitNewClaimState();
             Preferences.Remove(STATE_KEY);

@@ -71,6 +71,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
             DispenseFee = item.DrugInfo.DispenseFee.ToCurrency();
             DrugCost = item.DrugInfo.DrugCost.ToCurrency();
             Din = item.DrugInfo.DrugIdentificationNumber;
+            DrugNameAvailable = true;
             DrugQuantity = item.DrugInfo.DrugQuantity.ToString();
             QuantityType = item.DrugInfo.DrugQuantityType.ToString();
             Rx = item.DrugInfo.RxNumber;

@@ -23,8 +23,10 @@ namespace QuanoLin.Mobile.ViewModels.Account
         public Validation PasswordValidation
         {
             get { return _PasswordValidation; }
-            set { SetProperty(ref _PasswordValidation, value); }
+            set { SetProperty(ref _PasswordValidation, value, onChanged: () => OnPropertyChanged(nameof(CurrentPasswordValidation))); }
         }
+
+        public Validation CurrentPasswordValidation => PasswordValidation;
 
         bool _HidePassword = true;
         public bool HidePassword

@@ -1,6 +1,5 @@
 using System;
-using System.IO;
-using System.Threading.Tasks;
+using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.ViewResources.Account;
 using QuanoLin.Mobile.Views.Account;
 using Xamarin.Forms;
@@ -43,9 +42,13 @@ namespace QuanoLin.Mobile.ViewModels.Account
             Username = ApplicationState.Username;
             Useremail = ApplicationState.UserProfile?.Email ?? member.Email;
             SecurityQuestion = ApplicationState.UserProfile?.SecurityQuestion;
-            TransitNumber = member.BankingInformation?.BankTransitNumber;
-            InstitutionNumber = member.BankingInformation?.BankNumber;
-            AccountNumber = member.BankingInformation?.AccountNumber;
+            var banking = member.BankingInformation;
+            if (banking.Available())
+            {
+                TransitNumber = "***" + banking.BankTransitNumber.Substring(Math.Max(0, banking.BankTransitNumber.Length - 2));
+                InstitutionNumber = "**" + banking.BankNumber.Substring(Math.Max(0, banking.BankNumber.Length - 2));
+                AccountNumber = "*****" + banking.AccountNumber.Substring(Math.Max(0, banking.AccountNumber.Length - 3));
+            }
 
             var stream = ApplicationState.GetProfileImageStream(member.InsuredDependentId.ToString());
             ProfileImageAvailable = stream != null;

@@ -25,7 +25,7 @@ namespace QuanoLin.Mobile.Services.Api
                 serviceUrl = url;
             }
             else
-                serviceUrl = string.Format("{0}{1}", "https://api.quanolin.com", url);
+                serviceUrl = string.Format("{0}{1}", System.Environment.GetEnvironmentVariable("QUANOLIN_API_URL") ?? "https://api.quanolin.com", url);
             return serviceUrl;
         }
 

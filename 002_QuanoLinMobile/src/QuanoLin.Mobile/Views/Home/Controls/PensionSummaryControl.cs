@@ -9,11 +9,14 @@ namespace QuanoLin.Mobile.Views.Home.Controls
 
         public PensionSummaryControl()
         {
-            var contribution = new Label();
+            var title = new Label();
+            title.SetBinding(Label.TextProperty, "StringResources.TotalPensionContributionText");
+
+            var contribution = new Label { FontAttributes = FontAttributes.Bold };
             contribution.SetBinding(Label.TextProperty, "TotalPensionContribution");
 
             BackgroundColor = (Color)Application.Current.Resources["ViewSectionColor"];
-            Content = new StackLayout { Padding = new Thickness(15, 10), Children = { contribution } };
+            Content = new StackLayout { Padding = new Thickness(15, 10), Children = { title, contribution } };
             GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(() => Command?.Execute(null)) });
         }
 

@@ -394,7 +394,8 @@ namespace QuanoLin.Mobile.ViewModels.Account
             SingletonManager<AppPreferences>.Default.TermsAccepted = new TermsAcceptedLogItem()
             {
                 AppVersionAccepted = VersionTracking.CurrentVersion,
-                Username = CurrentUsername
+                Username = CurrentUsername,
+                SignedInUsername = CurrentUsername
             };
             LoginViewModel.IsBusy = true;
 
