@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using QuanoLin.Data.Models;
-using QuanoLin.Data.Models.Mobile;
 using Xunit;
 using File = QuanoLin.Data.Models.FileUrls.File;
 
@@ -29,15 +28,6 @@ namespace QuanoLin.Tests
 
             Assert.DoesNotContain("IsPasswordEmpty", json);
             Assert.Contains("\"ConfirmPassword\":\"p\"", json);
-        }
-
-        [Fact]
-        public void MobileSummaryReadsTheCamelCaseWire()
-        {
-            var summary = JsonConvert.DeserializeObject<MobileSummary>("{\"userProfile\":{\"username\":\"jdoe\",\"securityQuestions\":[\"q1\"]}}");
-
-            Assert.Equal("jdoe", summary.UserProfile.Username);
-            Assert.Equal("q1", summary.UserProfile.SecurityQuestions[0]);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace QuanoLin.Tests
 
         public EhcClaimTests(Backend backend) => _backend = backend;
 
-        Account Jdoe => _backend.Server.Store.Members.Single(m => m.Username == "jdoe");
+        Account Jdoe => _backend.Jdoe;
 
         static readonly DateTime Day = DateTime.Today.AddDays(-3);
 
@@ -57,24 +57,8 @@ namespace QuanoLin.Tests
             return phone.Do("tap nextButton");
         }
 
-        void Restore(Action test)
-        {
-            var member = Jdoe;
-            var claims = member.Claims.Count;
-            var clinics = member.Clinics.ToDictionary(p => p.Key, p => p.Value.ToList(), StringComparer.OrdinalIgnoreCase);
-            try
-            {
-                test();
-            }
-            finally
-            {
-                member.Claims.RemoveRange(claims, member.Claims.Count - claims);
-                member.Clinics = clinics;
-            }
-        }
-
         [Fact]
-        public void ClaimWithAPractitionerFoundBySearchIsSubmitted() => Restore(() =>
+        public void ClaimWithAPractitionerFoundBySearchIsSubmitted() => _backend.RestoringJdoe(() =>
         {
             using var phone = new Phone(_backend);
             var screen = OpenService(phone, "Chiropractor", cob: "Yes");
@@ -177,7 +161,7 @@ namespace QuanoLin.Tests
         }
 
         [Fact]
-        public void OtherExtendedHealthClaimDeletesAndAddsAClinic() => Restore(() =>
+        public void OtherExtendedHealthClaimDeletesAndAddsAClinic() => _backend.RestoringJdoe(() =>
         {
             using var phone = new Phone(_backend);
             var screen = OpenService(phone, "Other Extended Health");

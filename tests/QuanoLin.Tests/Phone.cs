@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using QuanoLin.Api;
 using QuanoLin.Mobile.Host;
 using Xunit;
@@ -13,6 +14,26 @@ namespace QuanoLin.Tests
     public sealed class Backend : IDisposable
     {
         public ApiServer Server { get; } = ApiServer.Start(0);
+
+        public Account Jdoe => Server.Store.Members.Single(m => m.Username == "jdoe");
+
+        // Runs a test that submits claims, adds providers or changes banking, then puts jdoe's back as they were.
+        public void RestoringJdoe(Action test)
+        {
+            var member = Jdoe;
+            var (claims, banking) = (member.Claims.Count, member.Summary.BankingInformation);
+            var clinics = member.Clinics.ToDictionary(p => p.Key, p => p.Value.ToList(), StringComparer.OrdinalIgnoreCase);
+            try
+            {
+                test();
+            }
+            finally
+            {
+                member.Claims.RemoveRange(claims, member.Claims.Count - claims);
+                member.Clinics = clinics;
+                member.Summary.BankingInformation = banking;
+            }
+        }
 
         public void Dispose() => Server.Dispose();
     }

@@ -16,7 +16,7 @@ namespace QuanoLin.Tests
 
         public SubmitClaimTests(Backend backend) => _backend = backend;
 
-        Account Jdoe => _backend.Server.Store.Members.Single(m => m.Username == "jdoe");
+        Account Jdoe => _backend.Jdoe;
 
         static readonly string Day = DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd");
 
@@ -63,23 +63,6 @@ namespace QuanoLin.Tests
             return path;
         }
 
-        void Restore(Action test)
-        {
-            var member = Jdoe;
-            var (claims, banking) = (member.Claims.Count, member.Summary.BankingInformation);
-            var clinics = member.Clinics.ToDictionary(p => p.Key, p => p.Value.ToList(), StringComparer.OrdinalIgnoreCase);
-            try
-            {
-                test();
-            }
-            finally
-            {
-                member.Claims.RemoveRange(claims, member.Claims.Count - claims);
-                member.Clinics = clinics;
-                member.Summary.BankingInformation = banking;
-            }
-        }
-
         [Fact]
         public void StartAsksResponsibilitiesOnceThenClaimTypeClaimantAndCob()
         {
@@ -107,7 +90,7 @@ namespace QuanoLin.Tests
         }
 
         [Fact]
-        public void DrugClaimWithASearchedPharmacyIsSubmittedAndListed() => Restore(() =>
+        public void DrugClaimWithASearchedPharmacyIsSubmittedAndListed() => _backend.RestoringJdoe(() =>
         {
             using var phone = new Phone(_backend);
             Start(phone);
@@ -185,7 +168,7 @@ namespace QuanoLin.Tests
         }
 
         [Fact]
-        public void DentalClaimIsUploadOnlyAfterAnAccidentElseTheCodeDecidesTheFields() => Restore(() =>
+        public void DentalClaimIsUploadOnlyAfterAnAccidentElseTheCodeDecidesTheFields() => _backend.RestoringJdoe(() =>
         {
             using var phone = new Phone(_backend);
             Start(phone, "John Doe");
@@ -248,7 +231,7 @@ namespace QuanoLin.Tests
         }
 
         [Fact]
-        public void ClaimByReceiptsIsSubmittedWithItsFiles() => Restore(() =>
+        public void ClaimByReceiptsIsSubmittedWithItsFiles() => _backend.RestoringJdoe(() =>
         {
             using var phone = new Phone(_backend);
             Start(phone);
@@ -293,7 +276,7 @@ namespace QuanoLin.Tests
         }
 
         [Fact]
-        public void ReviewAsksBankingHcsaAndSignatureThenConfirmationStartsAgain() => Restore(() =>
+        public void ReviewAsksBankingHcsaAndSignatureThenConfirmationStartsAgain() => _backend.RestoringJdoe(() =>
         {
             Jdoe.Summary.BankingInformation = new Data.Models.BankingInformation { AccountNumber = "", BankNumber = "", BankTransitNumber = "" };
             using var phone = new Phone(_backend);
