@@ -19,9 +19,13 @@ namespace QuanoLin.Mobile
             var json = Preferences.Get(STATE_KEY, null);
             if (json != null)
             {
+                _Loading = true;
                 JsonConvert.PopulateObject(json, this);
+                _Loading = false;
             }
         }
+
+        private bool _Loading;
 
         private MobileSummary _Summary = new MobileSummary();
 
@@ -59,6 +63,11 @@ namespace QuanoLin.Mobile
 
         public void Save()
         {
+            if (_Loading)
+            {
+                return;
+            }
+
             Preferences.Set(STATE_KEY, JsonConvert.SerializeObject(this));
         }
 
