@@ -220,7 +220,7 @@ namespace QuanoLin.Api
             var today = DateTime.Today;
             var claims = m.Claims.OrderByDescending(c => c.SubmittedDate).ThenByDescending(c => c.ClaimId).ToList();
             List<ClaimItem> ByStatus(ClaimStatus s) => claims.Where(c => c.ClaimStatusEnum == s).Cast<ClaimItem>().ToList();
-            var year = claims.Where(c => c.ClaimStatusEnum == ClaimStatus.Approved && c.SubmittedDate.Year == today.Year).ToList();
+            var year = claims.Where(c => c.ClaimStatusEnum == ClaimStatus.Approved && c.SubmittedDate.Year == store.PlanYear).ToList();
             var items = year.GroupBy(c => c.BenefitType.NameEnglish)
                 .Select(g => new BenefitPaidItem { BenefitName = g.First().BenefitType.Name, BenefitCommonName = g.Key, TotalPaidAmount = (double)g.Sum(c => Store.Money(c.PaidAmount) - c.Lines.Sum(l => l.HealthCareSpendingAccountPaymentAmmount)) })
                 .Where(i => i.TotalPaidAmount > 0)
@@ -252,8 +252,8 @@ namespace QuanoLin.Api
                 },
                 BenefitSpendSummary = new BenefitPaidSummary
                 {
-                    PeriodStartDate = new DateTimeOffset(new DateTime(today.Year, 1, 1)),
-                    PeriodEndDate = new DateTimeOffset(new DateTime(today.Year, 12, 31)),
+                    PeriodStartDate = new DateTimeOffset(new DateTime(store.PlanYear, 1, 1)),
+                    PeriodEndDate = new DateTimeOffset(new DateTime(store.PlanYear, 12, 31)),
                     Items = items,
                     TotalPaid = items.Sum(i => i.TotalPaidAmount)
                 },

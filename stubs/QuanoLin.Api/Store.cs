@@ -76,6 +76,8 @@ namespace QuanoLin.Api
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public string AsOf { get; set; }
+        // The plan year the data is written for: Home's benefit period.
+        public int PlanYear => DateTime.ParseExact(AsOf, "yyyy-MM-dd", Inv).Year;
         public List<string> SecurityQuestions { get; set; }
         public List<ContentItem> Content { get; set; }
         public Dictionary<string, List<FaqItem>> Faqs { get; set; }
@@ -102,16 +104,18 @@ namespace QuanoLin.Api
             var reader = new JsonTextReader(new StringReader(System.IO.File.ReadAllText(path))) { DateParseHandling = DateParseHandling.None };
             var root = JToken.ReadFrom(reader);
             var asOf = DateTime.ParseExact((string)root["asOf"], "yyyy-MM-dd", Inv);
-            ShiftDates(root, (DateTime.Today.Year - asOf.Year) * 12 + DateTime.Today.Month - asOf.Month);
+            var years = DateTime.Today.Year - asOf.Year;
+            ShiftDates(root, asOf.AddYears(years) > DateTime.Today ? years - 1 : years);
             var store = root.ToObject<Store>(JsonSerializer.Create(JsonSettings));
             store.Normalize();
             return store;
         }
 
-        // Seed dates are written as of `asOf`; they move by whole months so that the data stays recent.
-        static void ShiftDates(JToken root, int months)
+        // Seed dates are written as of `asOf`; they move by whole years, `asOf` with them, keeping their day and month (the
+        // plan year stays January to December), so that the data stays recent and no date before `asOf` lands after today.
+        static void ShiftDates(JToken root, int years)
         {
-            if (months == 0)
+            if (years == 0)
             {
                 return;
             }
@@ -119,9 +123,9 @@ namespace QuanoLin.Api
             {
                 var s = (string)v;
                 if (s.Length >= 10 && DateTime.TryParseExact(s.Substring(0, 10), "yyyy-MM-dd", Inv, DateTimeStyles.None, out var d)
-                    && d.Year < 9000 && !(v.Parent is JProperty p && (p.Name.Contains("birth", StringComparison.OrdinalIgnoreCase) || p.Name == "asOf")))
+                    && d.Year < 9000 && !(v.Parent is JProperty p && p.Name.Contains("birth", StringComparison.OrdinalIgnoreCase)))
                 {
-                    v.Value = d.AddMonths(months).ToString("yyyy-MM-dd") + s.Substring(10);
+                    v.Value = d.AddYears(years).ToString("yyyy-MM-dd") + s.Substring(10);
                 }
             }
         }

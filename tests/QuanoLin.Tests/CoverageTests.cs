@@ -75,6 +75,9 @@ namespace QuanoLin.Tests
         public void BenefitDetailsAndMaximums()
         {
             using var phone = Coverage();
+            var jdoe = _backend.Jdoe;
+            var history = jdoe.Benefits[0].MemberBenefitCoverage[0].BenefitHistory[1];
+            var (dollars, units) = (jdoe.BenefitDetails[101].DollarMaximumList[0], jdoe.BenefitDetails[101].UnitMaximumList[1]);
             phone.Do("tap Benefits");
             var screen = phone.Do("tap Dental");
             Assert.Contains("== BenefitDetailsView", screen);
@@ -82,12 +85,12 @@ namespace QuanoLin.Tests
 
             Assert.Contains("[Row] • Basic services: 80%", phone.Do("tap Co-insurance"));
             phone.Do("back");
-            Assert.Contains("[Row] Status | Active | Effective date | 1-Jul-2015 | Expiry date | 31-Dec-2018", phone.Do("tap Coverage history"));
+            Assert.Contains($"[Row] Status | Active | Effective date | {Phone.Day(history.BenefitEffectiveDate)} | Expiry date | {Phone.Day(history.BenefitExpiryDate)}", phone.Do("tap Coverage history"));
             phone.Do("back");
             screen = phone.Do("tap Dollar maximum");
-            Assert.Contains("[Row] Basic and major dental | Period | 1-Jan-2026 to 31-Dec-2026 | Available: $1,587.20 | Used: $412.80", screen);
+            Assert.Contains($"[Row] Basic and major dental | Period | {Phone.Day(dollars.StartPeriodDate)} to {Phone.Day(dollars.EndPeriodDate)} | Available: $1,587.20 | Used: $412.80", screen);
             phone.Do("back");
-            Assert.Contains("[Row] Scaling units | Period | 1-Jan-2026 to 31-Dec-2026 | Available: 7 | Used: 1", phone.Do("tap Unit maximum"));
+            Assert.Contains($"[Row] Scaling units | Period | {Phone.Day(units.StartPeriodDate)} to {Phone.Day(units.EndPeriodDate)} | Available: 7 | Used: 1", phone.Do("tap Unit maximum"));
             phone.Do("back");
 
             phone.Do("back");
@@ -123,7 +126,8 @@ namespace QuanoLin.Tests
             phone.Do("tap HCSA");
             var screen = phone.Do("tap View claims history");
             Assert.Contains("== ClaimsHistoryView", screen);
-            Assert.Contains("[Row] Claim number | W08826016 | Processed date | 23-Aug-2026 | Date of service | 20-Aug-2026 | Status | Approved | Amount paid | $230.00", screen);
+            var claim = _backend.Jdoe.Hcsa[0].ClaimsHistory[0];
+            Assert.Contains($"[Row] Claim number | W08826016 | Processed date | {Phone.Day(claim.ProcessedDate)} | Date of service | {Phone.Day(claim.DateOfService)} | Status | Approved | Amount paid | $230.00", screen);
             Assert.Contains("W08826014", screen);
             Assert.Contains("W08826012", screen);
 
@@ -133,7 +137,7 @@ namespace QuanoLin.Tests
             Assert.Contains("Massage Therapy", screen);
         }
 
-        // Job 20: the pension summary, beneficiaries, legal terms, statements (opened in the browser) and the calculator.
+        // Job 20: the pension summary, beneficiaries, legal terms, the calculator and the statements (opened: ResourcesTests).
         [Fact]
         public void PensionSummaryAndItsPages()
         {
@@ -149,13 +153,9 @@ namespace QuanoLin.Tests
             phone.Do("back");
             Assert.Contains("Pension figures are estimates", phone.Do("tap Pension legal terms"));
             phone.Do("back");
-
-            screen = phone.Do("tap View annual statements");
-            Assert.Contains("[Row] 2025 pension statement\n[Row] 2024 pension statement", screen);
-            var url = _backend.Server.Store.Member("jdoe").Pension.AnnualStatements[0].Url;
-            Assert.Contains("OPEN https://api.benefits.example" + url, phone.Do("tap 2025 pension statement"));
-            phone.Do("back");
             Assert.Contains("OPEN https://calculator.pensionplan.example/PensionCalculator/Start/Welcome/", phone.Do("tap Pension calculator"));
+
+            Assert.Contains("[Row] 2025 pension statement\n[Row] 2024 pension statement", phone.Do("tap View annual statements"));
         }
 
         // Each Coverage tab shows only when the member has it: this member has no benefits and no pension.

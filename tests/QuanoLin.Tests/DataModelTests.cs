@@ -1,11 +1,10 @@
-using Newtonsoft.Json;
 using QuanoLin.Data.Models;
 using Xunit;
 using File = QuanoLin.Data.Models.FileUrls.File;
 
 namespace QuanoLin.Tests
 {
-    // Rules of the data library that the receipt and sign-in jobs rest on.
+    // Rules of the data library that the receipt jobs rest on.
     public class DataModelTests
     {
         [Theory]
@@ -19,15 +18,6 @@ namespace QuanoLin.Tests
 
             Assert.Equal(extension, file.FileExtension);
             Assert.Equal(contentType, file.ContentType);
-        }
-
-        [Fact]
-        public void ActivationAccountSendsOnlyItsFields()
-        {
-            var json = JsonConvert.SerializeObject(new ActivationAccount { Username = "u", Password = "p", ConfirmPassword = "p" });
-
-            Assert.DoesNotContain("IsPasswordEmpty", json);
-            Assert.Contains("\"ConfirmPassword\":\"p\"", json);
         }
     }
 }

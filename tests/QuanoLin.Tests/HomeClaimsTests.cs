@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using QuanoLin.Api;
 using QuanoLin.Data.Models;
 using QuanoLin.Mobile;
 using QuanoLin.Mobile.ViewModels.Claims;
@@ -34,9 +35,11 @@ namespace QuanoLin.Tests
         {
             using var phone = new Phone(_backend).SignIn();
             var screen = phone.Screen;
+            var year = _backend.Server.Store.PlanYear;
+            var paid = _backend.Jdoe.Claims.Where(c => c.ClaimStatusEnum == ClaimStatus.Approved && c.SubmittedDate.Year == year).Sum(c => Store.Money(c.PaidAmount));
             Assert.Matches(@"\[Label\] Good (morning|afternoon|evening), John\n", screen);
-            Assert.Contains("[Label] Benefit period 1-Jan-2026 to 31-Dec-2026", screen);
-            Assert.Contains("[Label] Total paid $1,087.28", screen);
+            Assert.Contains($"[Label] Benefit period 1-Jan-{year} to 31-Dec-{year}", screen);
+            Assert.Contains(FormattableString.Invariant($"[Label] Total paid ${paid:#,0.00}"), screen);
             Assert.Contains("[Tap] Total pension contributions | $184,250.75", screen);
             Assert.Contains("[Tap] HCSA balance | $812.40", screen);
             Assert.Contains("[Tap] Reversed (2)", screen);
@@ -92,9 +95,11 @@ namespace QuanoLin.Tests
             Assert.Equal(20, Rows(screen));
             Assert.Contains("[Row] Jack Doe | Claim number | W08826025 | Benefit | Dental", screen);
 
+            // the app asks for the last three years
+            var shown = _backend.Jdoe.Claims.Where(c => c.SubmittedDate >= DateTime.Today.AddDays(-365 * 3)).ToList();
             screen = phone.Do("tap Load more");
-            Assert.Equal(25, Rows(screen));
-            Assert.Contains("W08826001", screen);
+            Assert.Equal(shown.Count, Rows(screen));
+            Assert.Contains(shown.MinBy(c => c.SubmittedDate).ClaimCode, screen);
             Assert.DoesNotContain("Load more", screen);
 
             screen = phone.Do("pull");
@@ -109,7 +114,7 @@ namespace QuanoLin.Tests
             using var phone = Claims(out _);
             var claims = _backend.Server.Store.Member("jdoe").Claims;
             var saved = claims.ToList();
-            claims.RemoveAll(c => c.SubmittedDate < new DateTime(2025, 8, 5));
+            claims.RemoveAll(claims.OrderByDescending(c => c.SubmittedDate).Skip(20).ToList().Contains);
             try
             {
                 var screen = phone.Do("tap Load more");
@@ -167,7 +172,7 @@ namespace QuanoLin.Tests
         [InlineData("1-Mar-2026", "", true)]
         public void FilterRejectsAStartDateAfterTheEndDate(string start, string end, bool valid)
         {
-            Xamarin.Essentials.StandIn.Device.DataDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "quanolin-filter-test")).FullName;
+            Xamarin.Essentials.StandIn.Device.DataDirectory = Directory.CreateTempSubdirectory("quanolin-filter-test").FullName;
             Xamarin.Forms.StandIn.Platform.Init();
             SingletonManager<ApplicationState>.Default.ClaimsFilters = new ClaimsFilterCriteria
             {
@@ -185,6 +190,7 @@ namespace QuanoLin.Tests
             Assert.Equal(valid ? 1 : 0, applied);
             Assert.Equal(valid ? null : "The start date must be on or before the end date.", filter.SelectedStartDateValidation?.Message);
             Assert.Equal(valid ? null : "The end date must be on or after the start date.", filter.SelectedEndDateValidation?.Message);
+            Directory.Delete(Xamarin.Essentials.StandIn.Device.DataDirectory, true);
         }
 
         // Job 12: the claim's header and lines from the API stand-in, and the EOB opened in the browser.
@@ -195,7 +201,8 @@ namespace QuanoLin.Tests
             var screen = phone.Do("tap W08826021");
             Assert.Contains("== ClaimDetailsView", screen);
             Assert.Contains("[Label] Jane Doe\n[Label] Spouse\n[Label] Dental", screen);
-            Assert.Contains("[Row] Approved | Service description | Polishing | Process date | 8-Nov-2026 | Service date | 4-Nov-2026 | Submitted amount | $45.00 | Paid | $36.00", screen);
+            var line = _backend.Jdoe.Claims.Single(c => c.ClaimCode == "W08826021").Lines[0];
+            Assert.Contains($"[Row] Approved | Service description | Polishing | Process date | {Phone.Day(line.ProcessedDate)} | Service date | {Phone.Day(line.ServiceDate)} | Submitted amount | $45.00 | Paid | $36.00", screen);
             Assert.Contains("[Row] Approved | Service description | Scaling, 1 Unit", screen);
             Assert.Contains("OPEN https://api.benefits.example/files/eob/W08826021.pdf", phone.Do("tap Explanation of benefits"));
         }
@@ -228,7 +235,7 @@ namespace QuanoLin.Tests
             Assert.Contains("== ClaimDetailsReceiptView", screen);
             Assert.Contains("[Label] W08826024\n[Label] John Doe\n[Label] Member\n[Label] Extended Health Care\n[Label] Pending", screen);
             Assert.Equal(2, Regex.Matches(screen, @"\[Image\] picture").Count);
-            Assert.Contains("[Label] Submitted on\n[Label] 24-Nov-2026", screen);
+            Assert.Contains("[Label] Submitted on\n[Label] " + Phone.Day(_backend.Jdoe.Claims.Single(c => c.ClaimCode == "W08826024").SubmittedDate), screen);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using QuanoLin.Api;
@@ -57,6 +58,9 @@ namespace QuanoLin.Tests
         }
 
         public string DataDirectory { get; }
+
+        // A date as the app shows it.
+        public static string Day(DateTime date) => date.ToString(QuanoLin.Mobile.AppSettings.DefaultDateFormat, CultureInfo.InvariantCulture);
 
         public string Screen => _host.Screen;
 

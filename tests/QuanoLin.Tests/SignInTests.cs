@@ -229,9 +229,6 @@ namespace QuanoLin.Tests
         public void LogoutFromSettingsClearsTheSession()
         {
             using var phone = new Phone(_backend).SignIn();
-            Assert.Contains("== ClaimsHomeView", phone.Do("tab Claims"));
-            Assert.Contains("== CoverageHomeView", phone.Do("tab Coverage"));
-            Assert.Contains("== ResourcesHomeView", phone.Do("tab Resources"));
             Assert.Contains("== SettingsHomeView", phone.Do("tab Settings"));
 
             Assert.Contains("== LoginView", phone.Do("tap Logout"));

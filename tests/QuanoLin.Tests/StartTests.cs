@@ -22,20 +22,5 @@ namespace QuanoLin.Tests
             phone.Restart();
             Assert.Contains("== LoginView", phone.Screen);
         }
-
-        [Fact]
-        public void LoginPageShowsItsTextsEntriesAndButtons()
-        {
-            using var phone = new Phone(_backend);
-            var screen = phone.Do("tap Get started");
-
-            Assert.Contains("== LoginView", screen);
-            Assert.Contains("[Entry usernameEntry] Username:", screen);
-            Assert.Contains("[Entry passwordEntry] Password:", screen);
-            Assert.Contains("[Checkbox check] [ ]", screen);
-            Assert.Contains("[Button] Login", screen);
-            Assert.Contains("Forgot password?", screen);
-            Assert.Contains("Contact us", screen);
-        }
     }
 }

@@ -56,9 +56,10 @@ namespace QuanoLin.Tests
             return phone.Do("tap nextButton");
         }
 
-        static string Receipt(string name)
+        // A picture on the phone, in its data folder.
+        static string Receipt(Phone phone, string name)
         {
-            var path = Path.Combine(Path.GetTempPath(), $"receipt-{Guid.NewGuid():N}-{name}.png");
+            var path = Path.Combine(phone.DataDirectory, $"receipt-{Guid.NewGuid():N}-{name}.png");
             File.WriteAllBytes(path, new byte[] { 0x89, 0x50, 0x4E, 0x47, 13, 10, 26, 10, (byte)name[0] });
             return path;
         }
@@ -236,10 +237,10 @@ namespace QuanoLin.Tests
             using var phone = new Phone(_backend);
             Start(phone);
             phone.Do("tap Drug");
-            phone.Do($"photo {Receipt("a")}");
+            phone.Do($"photo {Receipt(phone, "a")}");
             Assert.Contains("Add a receipt from", phone.Do("tap Upload image"));
             phone.Do("answer Camera");
-            phone.Do($"photo {Receipt("b")}");
+            phone.Do($"photo {Receipt(phone, "b")}");
             phone.Do("answer Photo library");
             var screen = phone.Do("back");
             Assert.Equal(2, screen.Split('\n').Count(l => l == "[Image SvgIconButton]"));
@@ -256,7 +257,7 @@ namespace QuanoLin.Tests
             using var phone = new Phone(_backend);
             Start(phone);
             phone.Do("tap Drug");
-            var photo = Receipt("x");
+            var photo = Receipt(phone, "x");
             phone.Do($"photo {photo}");
             phone.Do($"photo {photo}");
             phone.Do("tap Upload image");
@@ -267,7 +268,7 @@ namespace QuanoLin.Tests
             Assert.Contains("Add a receipt from", phone.Do("answer Yes"));
             for (var i = 0; i < 6; i++)
             {
-                phone.Do($"photo {Receipt(i.ToString())}");
+                phone.Do($"photo {Receipt(phone, i.ToString())}");
                 phone.Do("answer Camera");
             }
             var screen = phone.Screen;
@@ -282,7 +283,7 @@ namespace QuanoLin.Tests
             using var phone = new Phone(_backend);
             Start(phone);
             phone.Do("tap Drug");
-            phone.Do($"photo {Receipt("r")}");
+            phone.Do($"photo {Receipt(phone, "r")}");
             phone.Do("tap Upload image");
             phone.Do("answer Camera");
             phone.Do("back");
