@@ -108,7 +108,7 @@ namespace QuanoLin.Api
             confirmation.EligibleAmount = lines.Sum(l => l.Amount - l.Cob);
             for (var i = 0; i < lines.Count; i++)
             {
-                confirmation.ClaimLines[i].CoordinationOfBenefitAmount = lines[i].Cob;
+                confirmation.ClaimLines[i].CoordinationOfBenefitAmount = confirmation.ClaimLines[i].CoPayAmount = lines[i].Cob;
                 confirmation.ClaimLines[i].EligibleAmount = lines[i].Amount - lines[i].Cob;
             }
             return confirmation;
@@ -253,7 +253,7 @@ namespace QuanoLin.Api
                     m.Summary.HealthCareSpendingAccountBalance = Store.Money(h.AvailableFunds);
                 }
                 var confirmation = Confirmation(claim);
-                confirmation.ClaimLines[0].CoordinationOfBenefitAmount = cob;
+                confirmation.ClaimLines[0].CoordinationOfBenefitAmount = confirmation.ClaimLines[0].CoPayAmount = cob;
                 confirmation.EligibleAmount = 0;
                 confirmation.ClaimLines[0].EligibleAmount = 0;
                 result.Add(confirmation);

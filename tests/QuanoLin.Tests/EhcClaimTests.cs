@@ -101,6 +101,7 @@ namespace QuanoLin.Tests
             var claim = Jdoe.Claims.Last();
             Assert.Contains(claim.ClaimCode, screen);
             Assert.Contains("Chiropractor", screen);
+            Assert.Contains("| COB | $20.00 |", phone.Do("tap Claim lines (1)"));
             Assert.Equal("Chiropractor", claim.ClaimType);
             Assert.Equal(("CHIROXRAY", 60m), (claim.Lines.Single().ServiceCode, claim.Lines[0].SubmitedAmmount));
             Assert.Contains(Jdoe.Clinics["Chiropractor"], c => c.ClinicId == 5501);

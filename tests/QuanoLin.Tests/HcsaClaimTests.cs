@@ -136,6 +136,7 @@ namespace QuanoLin.Tests
 
             screen = SubmitAndOpenLines(phone, member, "P07258324", "$277.00");
             Assert.Contains("CC10W | HCSA Amount Paid on this claim is 277.00", screen);
+            Assert.Contains("| COB | $20.00 |", phone.Do("back"));
             Assert.Equal(past - 277, member.Unpaid.PastYearPeriod.BenefitPeriodFunds);
         }
 
