@@ -87,6 +87,8 @@ namespace QuanoLin.Tests
             Assert.Contains("Leave this claim?", phone.Do("tap ToolbarItem"));
             Assert.Contains("== HomeView", phone.Do("answer Yes"));
             Assert.Contains("== ClaimTypeSelectionView", phone.Do("tap Submit a claim"));
+            phone.Restart();
+            Assert.Contains("== ClaimTypeSelectionView", phone.Do("tap Submit a claim"));
         }
 
         [Fact]

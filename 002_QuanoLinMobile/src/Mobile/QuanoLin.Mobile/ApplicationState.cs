@@ -45,7 +45,9 @@ namespace QuanoLin.Mobile
 
         public ClaimFilterDetails ClaimFilterDetails { get; set; } = new ClaimFilterDetails();
 
-        public bool SubmitClaimMemberResponsibilitiesAgreedTo { get; set; }
+        private bool _SubmitClaimMemberResponsibilitiesAgreedTo;
+
+        public bool SubmitClaimMemberResponsibilitiesAgreedTo { get => _SubmitClaimMemberResponsibilitiesAgreedTo; set { _SubmitClaimMemberResponsibilitiesAgreedTo = value; Save(); } }
 
         [JsonIgnore]
         public SubmitNewClaimState SubmitNewClaimState { get; set; } = new SubmitNewClaimState();
