@@ -131,6 +131,7 @@ namespace QuanoLin.Tests
             Assert.Contains("== ClaimDetailsView", screen);
             Assert.Contains("[Label] W08826016", screen);
             Assert.Contains("Massage Therapy", screen);
+            Assert.Contains("Massage Therapy", phone.Do("pull"));
         }
 
         // Job 20: the pension summary, beneficiaries, legal terms, statements (opened in the browser) and the calculator.

@@ -119,7 +119,7 @@ namespace QuanoLin.Mobile.ViewModels
             try
             {
                 IsBusy = true;
-                var claimDetail = await ApiServicesManager.Default.ClaimsApiService.GetClaimDetail(ClaimItem.ClaimItem.ClaimId);
+                var claimDetail = await ApiServicesManager.Default.ClaimsApiService.GetClaimDetail(ClaimItem?.ClaimItem.ClaimId ?? ClaimDetail.ClaimdId);
                 ClaimLines = claimDetail.ClaimLines.ToObservable(StringResources);
             }
             catch (ApiException ex)
