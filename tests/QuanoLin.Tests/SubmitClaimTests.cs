@@ -265,6 +265,7 @@ namespace QuanoLin.Tests
             phone.Do("answer Photo library");
             Assert.Contains("This receipt is already in the claim.", phone.Do("answer Photo library"));
             phone.Do("answer OK");
+            Assert.True(File.Exists(photo));
             Assert.Contains("Delete this receipt?", phone.Do("tap SvgIconButton"));
             Assert.Contains("Add a receipt from", phone.Do("answer Yes"));
             for (var i = 0; i < 6; i++)

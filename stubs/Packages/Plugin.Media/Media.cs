@@ -1,5 +1,6 @@
 // Stand-in for Plugin.Media 4.x (CrossMedia, IMedia, MediaFile, options): written from the app's callers;
-// the camera and the gallery hand back the files the host queued (Plugin.Media.StandIn.MediaQueue); none queued: cancelled (null).
+// the camera and the gallery hand back the files the host queued (Plugin.Media.StandIn.MediaQueue), the gallery a copy in the
+// app's cache; none queued: cancelled (null).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -62,8 +63,17 @@ namespace Plugin.Media
                 return Task.FromResult(new MediaFile(path, null));
             }
 
-            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default(CancellationToken)) =>
-                Task.FromResult(StandIn.MediaQueue.Files.TryDequeue(out var source) ? new MediaFile(source, source) : null);
+            // The gallery hands the app a copy of the picked photo in the app's cache; AlbumPath is the picked photo.
+            public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null, CancellationToken token = default(CancellationToken))
+            {
+                if (!StandIn.MediaQueue.Files.TryDequeue(out var source))
+                {
+                    return Task.FromResult<MediaFile>(null);
+                }
+                var path = Path.Combine(FileSystem.CacheDirectory, Guid.NewGuid().ToString("N") + Path.GetExtension(source));
+                File.Copy(source, path);
+                return Task.FromResult(new MediaFile(path, source));
+            }
         }
     }
 }
