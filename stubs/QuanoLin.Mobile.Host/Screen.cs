@@ -121,8 +121,11 @@ namespace QuanoLin.Mobile.Host
 
         public static string HintOf(Element e) => (e as Entry)?.Placeholder;
 
-        // The texts shown inside root (a row, a tappable container), joined.
-        static string TextsIn(Element root) => Join(Shown(root, 0).Select(s => s.Item1).Where(c => !(c is Span) && !(c.Parent is Checkbox)).Select(TextOf).ToArray());
+        // The texts shown inside root (a row, a tappable container), joined; a picture as "picture".
+        static string TextsIn(Element root) => Join(Shown(root, 0).Select(s => s.Item1).Where(c => !(c is Span) && !(c.Parent is Checkbox)).Select(c => IsPicture(c) ? "picture" : TextOf(c)).ToArray());
+
+        // An image showing a picture (a stream source: a photo or receipt), not an icon.
+        static bool IsPicture(Element e) => ((e as Image)?.Source ?? (e as FFImageLoading.Forms.CachedImage)?.Source)?.ToString() == "stream";
 
         static string Join(params string[] texts) => string.Join(" | ", texts.Where(t => !string.IsNullOrWhiteSpace(t)).Select(t => t.Trim()));
 
@@ -224,7 +227,7 @@ namespace QuanoLin.Mobile.Host
                 {
                     Add(e.GetType().Name, null);
                 }
-                else if (((e as Image)?.Source ?? (e as FFImageLoading.Forms.CachedImage)?.Source)?.ToString() == "stream")
+                else if (IsPicture(e))
                 {
                     Add("Image", "picture");
                 }

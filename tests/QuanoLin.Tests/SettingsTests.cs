@@ -36,7 +36,7 @@ namespace QuanoLin.Tests
             File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
             phone.Do("photo " + photo);
             Assert.Contains("SHEET Profile photo:  [Take a photo] [Choose a photo] [Delete the photo]", phone.Do("tap Grid"));
-            Assert.Contains("== UserProfileView", phone.Do("answer Take a photo"));
+            Assert.Contains("== UserProfileView: My account\n[Tap] picture", phone.Do("answer Take a photo"));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(stored));
             phone.Do("tap Grid");
             phone.Do("answer Delete the photo");
