@@ -135,6 +135,7 @@ namespace QuanoLin.Tests
             Assert.Contains("== ClaimDetailsView", screen);
             Assert.Contains("[Label] W08826016", screen);
             Assert.Contains("Massage Therapy", screen);
+            Assert.Contains("Massage Therapy", phone.Do("pull"));
         }
 
         // Job 20: the pension summary, beneficiaries, legal terms, the calculator and the statements (opened: ResourcesTests).

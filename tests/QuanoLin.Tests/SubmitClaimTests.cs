@@ -88,6 +88,8 @@ namespace QuanoLin.Tests
             Assert.Contains("Leave this claim?", phone.Do("tap ToolbarItem"));
             Assert.Contains("== HomeView", phone.Do("answer Yes"));
             Assert.Contains("== ClaimTypeSelectionView", phone.Do("tap Submit a claim"));
+            phone.Restart();
+            Assert.Contains("== ClaimTypeSelectionView", phone.Do("tap Submit a claim"));
         }
 
         [Fact]
@@ -264,6 +266,7 @@ namespace QuanoLin.Tests
             phone.Do("answer Photo library");
             Assert.Contains("This receipt is already in the claim.", phone.Do("answer Photo library"));
             phone.Do("answer OK");
+            Assert.True(File.Exists(photo));
             Assert.Contains("Delete this receipt?", phone.Do("tap SvgIconButton"));
             Assert.Contains("Add a receipt from", phone.Do("answer Yes"));
             for (var i = 0; i < 6; i++)
