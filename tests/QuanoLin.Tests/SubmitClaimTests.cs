@@ -143,6 +143,7 @@ namespace QuanoLin.Tests
                 Assert.Contains("Please " + message, screen);
             }
             Assert.Contains("The DIN entered is not valid.", phone.Do("type din = 12345678"));
+            Assert.Contains("[Label] Total\n[Label] $120.00", phone.Do("type drugCost = 120"));
             Assert.Contains("The drug cost can't be over $10,000.00.", DrugLine(phone, cost: "10000.01"));
             phone.Do("type cob = 60.00");
             Assert.Contains("The other plan's amount must be less than the total.", DrugLine(phone));
@@ -228,6 +229,10 @@ namespace QuanoLin.Tests
             screen = phone.Do("tap doneButton");
             Assert.Contains("Please enter the dentist fee.", screen);
             Assert.Contains("Please enter the lab charge.", screen);
+            phone.Do($"date DatePicker = {Day}");
+            phone.Do("type procedureCode = 71101");
+            phone.Do("type dentistFee = 95");
+            Assert.Contains("Amount | $95.00", phone.Do("tap doneButton"));
         }
 
         [Fact]

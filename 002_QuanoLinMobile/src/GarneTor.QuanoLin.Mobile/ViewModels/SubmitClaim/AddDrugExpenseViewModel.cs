@@ -261,7 +261,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
         void CalculateTotalReceiptValue()
         {
-            var result = DrugCost.ToDecimal() + DispenseFee.ToDecimal();
+            var result = DrugCost.ToDecimal(0) + DispenseFee.ToDecimal(0);
             if (HasCob)
             {
                 result -= CobAmount.ToDecimal();

@@ -78,7 +78,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
         private void CalculateTotalReceiptValue()
         {
-            var total = DentistFee.ToDecimal() + LabCharge.ToDecimal();
+            var total = DentistFee.ToDecimal() + LabCharge.ToDecimal(0);
 
             if (HasCob)
             {
@@ -96,12 +96,12 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                 ServiceDate = ServiceDate,
                 DentalInfo = new DentalClaimLineInfo
                 {
-                    LaboratoryFees = LabCharge.ToDecimal(),
+                    LaboratoryFees = LabCharge.ToDecimal(0),
                     ProcedureCode = ProcedureCode,
                     ProcedureFees = DentistFee.ToDecimal(),
                     ToothCode = ToothCode,
                     ToothSurface = GetToothSurface(),
-                    TotalCharges = LabCharge.ToDecimal() + DentistFee.ToDecimal()
+                    TotalCharges = LabCharge.ToDecimal(0) + DentistFee.ToDecimal()
                 },
                 ServerResponse = _procedureCodeResult
             };
@@ -155,7 +155,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
             if (HasCob && CobAmountValidation == null)
             {
-                valid &= PerformFieldValidation(() => CobAmount.ToDouble() >= DentistFee.ToDouble() + LabCharge.ToDouble(), "CobAmount", v => CobAmountValidation = v);
+                valid &= PerformFieldValidation(() => CobAmount.ToDouble() >= DentistFee.ToDouble() + LabCharge.ToDouble(0), "CobAmount", v => CobAmountValidation = v);
             }
 
             if (ProcedureCode.Length > 0)
