@@ -195,6 +195,8 @@ namespace QuanoLin.Tests
             phone.Do("type dentistFee = 300");
             phone.Do("type labCharge = 100");
             Assert.Contains("Amount | $400.00", phone.Do("tap doneButton"));
+            Assert.True(fields.All(phone.Do("tap editButton").Contains));
+            Assert.Contains("Amount | $400.00", phone.Do("tap doneButton"));
 
             Assert.Contains("== ClaimConfirmationView", Submit(phone, phone.Do("tap Next")));
             var claim = Jdoe.Claims.Last();

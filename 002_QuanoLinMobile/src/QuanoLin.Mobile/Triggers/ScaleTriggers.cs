@@ -34,7 +34,7 @@ namespace QuanoLin.Mobile.Triggers
         {
             await sender.ScaleTo(0, Duration, Easing);
 
-            if (SetVisibility)
+            if (SetVisibility && sender.Scale == 0)
             {
                 sender.IsVisible = false;
             }
