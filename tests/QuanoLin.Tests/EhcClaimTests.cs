@@ -167,6 +167,11 @@ namespace QuanoLin.Tests
             var screen = OpenService(phone, "Other Extended Health");
             Assert.Contains("== ClinicSelectionView: Other Extended Health", screen);
             Assert.Contains("[Group] Your earlier clinics\n  [Row] Exampleville Hearing Centre", screen);
+            phone.Do("tap editButton");
+            phone.Do("type PhoneText = 5065550197");
+            Assert.Contains("[Row] Exampleville Hearing Centre | (506)555-0197", phone.Do("tap doneButton"));
+            phone.Do("back");
+            phone.Do("tap Enter claim details");
 
             Assert.Contains("Remove this clinic from your list?", phone.Do("tap deleteButton"));
             screen = phone.Do("answer Yes");

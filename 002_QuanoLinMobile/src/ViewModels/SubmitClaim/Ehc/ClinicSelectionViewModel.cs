@@ -11,7 +11,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc
 		protected override Task EditTappedInternal(ClinicObservable clinic)
 			=> SubmitClaimNavigation.PushAsync(new AddClinicView(clinic.Clinic, async newClinic =>
 			 {
-				 var coll = NewClinicGroup;
+				 var coll = clinic.IsNew ? NewClinicGroup : PreviousClinicGroup;
 				 int index = coll.IndexOf(clinic);
 				 coll.RemoveAt(index);
 				 clinic.Clinic = newClinic;
