@@ -70,9 +70,11 @@ namespace QuanoLin.Tests
             Assert.Equal(unpaid, Rows(screen));
             Assert.DoesNotContain("Load more", screen);
 
+            phone.Do("tap P07300112");
             phone.Do("tap Filter");
             phone.Do("pick Member = Maria Example");
             screen = phone.Do("tap Apply");
+            Assert.DoesNotContain("1 selected", screen);
             Assert.Equal(member.Unpaid.ClaimList.Count(c => c.PatientName == "Maria Example"), Rows(screen));
             Assert.DoesNotContain("Alex Sample", screen);
 
@@ -104,6 +106,10 @@ namespace QuanoLin.Tests
             Assert.DoesNotContain("W00330681", screen);
 
             phone.Do("tap Previous period");
+            phone.Do("tap W00330681");
+            phone.Do("tap Filter");
+            phone.Do("tap Apply");
+            Assert.DoesNotContain(" selected", phone.Do("tap W00330681"));
             screen = phone.Do("tap W00330681");
             Assert.Contains($"Previous balance | {Money(past - 40)}", screen);
             Assert.Contains("1 selected", screen);

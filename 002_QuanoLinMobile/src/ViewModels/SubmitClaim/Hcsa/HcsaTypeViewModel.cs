@@ -192,6 +192,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Hcsa
                     await OnClaimSelected(ci, false);
                 }
             }
+            await CalculateTotals(false);
         }
 
         internal virtual async void OnItemEditTapped(ClaimObservable item)

@@ -176,6 +176,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Hcsa
             {
                 throw new NotSupportedException("there must be at least one period selected. Something could be wrong with the data");
             }
+            SetSelectedHcsaClaims();
         }
 
 
