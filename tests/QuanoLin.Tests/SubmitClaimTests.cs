@@ -146,6 +146,7 @@ namespace QuanoLin.Tests
                 Assert.Contains("Please " + message, screen);
             }
             Assert.Contains("The DIN entered is not valid.", phone.Do("type din = 12345678"));
+            Assert.Contains("[Label] Total\n[Label] $120.00", phone.Do("type drugCost = 120"));
             Assert.Contains("The drug cost can't be over $10,000.00.", DrugLine(phone, cost: "10000.01"));
             phone.Do("type cob = 60.00");
             Assert.Contains("The other plan's amount must be less than the total.", DrugLine(phone));
@@ -197,6 +198,8 @@ namespace QuanoLin.Tests
             phone.Do("type dentistFee = 300");
             phone.Do("type labCharge = 100");
             Assert.Contains("Amount | $400.00", phone.Do("tap doneButton"));
+            Assert.True(fields.All(phone.Do("tap editButton").Contains));
+            Assert.Contains("Amount | $400.00", phone.Do("tap doneButton"));
 
             Assert.Contains("== ClaimConfirmationView", Submit(phone, phone.Do("tap Next")));
             var claim = Jdoe.Claims.Last();
@@ -231,6 +234,10 @@ namespace QuanoLin.Tests
             screen = phone.Do("tap doneButton");
             Assert.Contains("Please enter the dentist fee.", screen);
             Assert.Contains("Please enter the lab charge.", screen);
+            phone.Do($"date DatePicker = {Day}");
+            phone.Do("type procedureCode = 71101");
+            phone.Do("type dentistFee = 95");
+            Assert.Contains("Amount | $95.00", phone.Do("tap doneButton"));
         }
 
         [Fact]
