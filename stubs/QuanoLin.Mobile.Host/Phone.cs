@@ -234,6 +234,13 @@ namespace QuanoLin.Mobile.Host
                 Answer(query);
                 return;
             }
+            var slash = query.LastIndexOf(" / ", StringComparison.Ordinal);
+            if (slash > 0)
+            {
+                var part = query.Substring(slash + 3).Trim();
+                TapElement(Screen.PartOf(Need(query.Substring(0, slash).Trim(), e => e is Cell), part) ?? throw new CommandException($"no part \"{part}\" in that row"), query);
+                return;
+            }
             var element = Need(query, null, false);
             var tabs = Platform.VisiblePages.OfType<TabbedPage>().LastOrDefault();
             var tab = element == null && tabs != null ? Choose(tabs.Children, p => p.Title, query) : null;

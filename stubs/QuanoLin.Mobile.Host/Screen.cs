@@ -90,6 +90,10 @@ namespace QuanoLin.Mobile.Host
 
         public static string TextOf(Element e)
         {
+            if (IsPicture(e))
+            {
+                return "picture";
+            }
             switch (e)
             {
                 case Label label:
@@ -112,7 +116,7 @@ namespace QuanoLin.Mobile.Host
                 case TextCell cell:
                     return Join(cell.Text, cell.Detail);
                 case ViewCell cell:
-                    return cell.View == null ? null : TextsIn(cell.View);
+                    return cell.View == null ? null : TextsIn(cell.View, Parts(cell.View).ToList());
                 case Pin pin:
                     return Join(pin.Label, pin.Address);
             }
@@ -121,8 +125,27 @@ namespace QuanoLin.Mobile.Host
 
         public static string HintOf(Element e) => (e as Entry)?.Placeholder;
 
-        // The texts shown inside root (a row, a tappable container), joined; a picture as "picture".
-        static string TextsIn(Element root) => Join(Shown(root, 0).Select(s => s.Item1).Where(c => !(c is Span) && !(c.Parent is Checkbox)).Select(c => IsPicture(c) ? "picture" : TextOf(c)).ToArray());
+        // The texts shown inside root (a row, a tappable container), joined, less those inside the parts left out (a row's own taps).
+        static string TextsIn(Element root, ICollection<Element> leftOut = null) => Join(Shown(root, 0).Select(s => s.Item1)
+            .Where(c => !(c is Span) && !(c.Parent is Checkbox) && (leftOut == null || !Within(c, leftOut))).Select(TextOf).ToArray());
+
+        static bool Within(Element e, ICollection<Element> parts) => e != null && (parts.Contains(e) || Within(e.Parent, parts));
+
+        // The shown parts of a row that take their own tap (a button, a photo), outermost first.
+        static IEnumerable<Element> Parts(Element e) => Platform.GetChildren(e).Where(IsShown).SelectMany(c => TakesTap(c) ? new[] { c } : Parts(c));
+
+        // The name a row's part is shown and tapped by: its x:Name, else its texts ("picture" for a photo), else its first named
+        // element, else the type of its first image.
+        static string PartName(Element part)
+        {
+            var inside = Shown(part, 0).Select(s => s.Item1).ToList();
+            return new[] { NameOf(part), TextsIn(part) }.Concat(inside.Select(NameOf)).FirstOrDefault(n => !string.IsNullOrEmpty(n))
+                ?? (inside.FirstOrDefault(IsImage) ?? part).GetType().Name;
+        }
+
+        // The part of a row (a list cell) with that name.
+        public static Element PartOf(Element row, string name) => row is ViewCell { View: { } view }
+            ? Parts(view).FirstOrDefault(p => string.Equals(PartName(p), name, StringComparison.OrdinalIgnoreCase)) : null;
 
         // An image showing a picture (a stream source: a photo or receipt), not an icon.
         static bool IsPicture(Element e) => ((e as Image)?.Source ?? (e as FFImageLoading.Forms.CachedImage)?.Source)?.ToString() == "stream";
@@ -260,7 +283,8 @@ namespace QuanoLin.Mobile.Host
                     Walk(child, lines);
                     continue;
                 }
-                var text = TextOf(cell);
+                var parts = cell is ViewCell { View: { } view } ? Parts(view).Select(p => $"[{PartName(p)}]") : Enumerable.Empty<string>();
+                var text = Join(TextOf(cell), string.Join(" ", parts));
                 var disabled = cell.IsEnabled ? "" : " (disabled)";
                 if (groups != null && groups.Any(g => ReferenceEquals(g, cell.BindingContext)))
                 {
@@ -274,9 +298,11 @@ namespace QuanoLin.Mobile.Host
         }
 
         // The visible element the user means by query: shown text (exact, ignoring case), else x:Name, else text containing it;
-        // among several, one that takes the tap, innermost first.
+        // among several, one that takes the tap, innermost first; "<query> #n" is the n-th of those on screen.
         public static Element Find(string query, Func<Element, bool> filter = null)
         {
+            var nth = Regex.Match(query, @"^(.*\S)\s+#([1-9]\d*)$");
+            query = nth.Success ? nth.Groups[1].Value : query;
             var shown = Shown().Where(s => filter == null || filter(s.Element)).ToList();
             var tests = new Func<Element, bool>[]
             {
@@ -291,7 +317,9 @@ namespace QuanoLin.Mobile.Host
                 if (matches.Count > 0)
                 {
                     var tappable = matches.Where(s => CanTap(s.Element)).ToList();
-                    return (tappable.Count > 0 ? tappable : matches).OrderByDescending(s => s.Depth).First().Element;
+                    var best = tappable.Count > 0 ? tappable : matches;
+                    var depth = best.Max(s => s.Depth);
+                    return best.Where(s => s.Depth == depth).Skip(nth.Success ? int.Parse(nth.Groups[2].Value) - 1 : 0).FirstOrDefault().Element;
                 }
             }
             return null;

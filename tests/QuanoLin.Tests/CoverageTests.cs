@@ -18,7 +18,7 @@ namespace QuanoLin.Tests
             return phone;
         }
 
-        // Job 15: the member summary, the dependents, and a dependent's photo taken, deleted, chosen (stored on the device).
+        // Job 15: the member summary, the dependents, and a dependent's photo taken, deleted, chosen through his row (stored on the device).
         [Fact]
         public void MemberSummaryAndDependentPhotos()
         {
@@ -33,23 +33,25 @@ namespace QuanoLin.Tests
             Assert.Contains("[Row] Jane Doe | Active | Relationship | Spouse | Birth date | 2-Aug-1963", screen);
             Assert.Contains("[Row] Jack Doe | Active | Relationship | Child", screen);
 
-            var depId = _backend.Server.Store.Member("jdoe").Summary.Dependents[0].DepId;
-            var stored = Path.Combine(phone.DataDirectory, $"profile_{depId}.jpg");
+            var dependents = _backend.Server.Store.Member("jdoe").Summary.Dependents;
+            var stored = Path.Combine(phone.DataDirectory, $"profile_{dependents[1].DepId}.jpg");
             var photo = Path.Combine(phone.DataDirectory, "photo.png");
             File.WriteAllBytes(photo, new byte[] { 1, 2, 3 });
 
-            Assert.Contains("SHEET Dependent photo:  [Take a photo] [Choose a photo] [Delete the photo]", phone.Do("tap SvgImage"));
+            Assert.Contains("SHEET Dependent photo:  [Take a photo] [Choose a photo] [Delete the photo]", phone.Do("tap Jack Doe / SvgImage"));
             phone.Do("answer Take a photo");
             Assert.False(File.Exists(stored));
             phone.Do("photo " + photo);
-            phone.Do("tap SvgImage");
-            phone.Do("answer Take a photo");
+            phone.Do("tap Jack Doe / SvgImage");
+            screen = phone.Do("answer Take a photo");
+            Assert.Contains("| 2-Aug-1963 | [SvgImage]\n[Row] Jack Doe | Active | Relationship | Child | Birth date | 9-Apr-2006 | [picture]", screen);
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(stored));
-            phone.Do("tap SvgImage");
+            Assert.False(File.Exists(Path.Combine(phone.DataDirectory, $"profile_{dependents[0].DepId}.jpg")));
+            phone.Do("tap Jack Doe / picture");
             phone.Do("answer Delete the photo");
             Assert.False(File.Exists(stored));
             phone.Do("photo " + photo);
-            phone.Do("tap SvgImage");
+            phone.Do("tap Jack Doe / SvgImage");
             Assert.Contains("== DependentsView", phone.Do("answer Choose a photo"));
             Assert.True(File.Exists(stored));
         }

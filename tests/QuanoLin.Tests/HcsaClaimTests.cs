@@ -136,7 +136,7 @@ namespace QuanoLin.Tests
             Assert.DoesNotContain("Save (disabled)", phone.Do("type cob = 20"));
             screen = phone.Do("tap doneButton");
             Assert.Contains("== CarryForwardExpenseView", screen);
-            Assert.Contains("$297.00 | COB amount | $20.00 | Edit", screen);
+            Assert.Contains("$297.00 | COB amount | $20.00 | [Edit]", screen);
             Assert.Contains("[Label] $277.00", screen);
             Assert.Contains("$277.00", phone.Do("tap nextButton"));
 

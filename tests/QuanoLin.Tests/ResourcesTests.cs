@@ -46,7 +46,7 @@ namespace QuanoLin.Tests
             using var phone = Resources();
             var screen = phone.Do("tap Prior authorization");
             Assert.Contains("== PriorAuthView", screen);
-            Assert.Contains("[Group] E\n  [Row] Enbrel\n  [Row] Eliquis\n[Group] H\n  [Row] Humira", screen);
+            Assert.Contains("[Group] E\n  [Row] Enbrel | [emailButton]\n  [Row] Eliquis | [emailButton]\n[Group] H\n  [Row] Humira", screen);
 
             screen = phone.Do("type search = rel");
             Assert.Contains("[Row] Enbrel", screen);

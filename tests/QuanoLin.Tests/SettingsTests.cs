@@ -38,8 +38,8 @@ namespace QuanoLin.Tests
             Assert.Contains("SHEET Profile photo:  [Take a photo] [Choose a photo] [Delete the photo]", phone.Do("tap Grid"));
             Assert.Contains("== UserProfileView: My account\n[Tap] picture", phone.Do("answer Take a photo"));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(stored));
-            phone.Do("tap Grid");
-            phone.Do("answer Delete the photo");
+            Assert.Contains("SHEET Profile photo", phone.Do("tap picture"));
+            Assert.Contains("[Tap Grid]", phone.Do("answer Delete the photo"));
             Assert.False(File.Exists(stored));
         }
 

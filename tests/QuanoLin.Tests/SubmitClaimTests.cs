@@ -200,10 +200,24 @@ namespace QuanoLin.Tests
             Assert.Contains("Amount | $400.00", phone.Do("tap doneButton"));
             Assert.True(fields.All(phone.Do("tap editButton").Contains));
             Assert.Contains("Amount | $400.00", phone.Do("tap doneButton"));
+            foreach (var fee in new[] { "60", "30" })
+            {
+                phone.Do("tap Add an expense");
+                phone.Do($"date DatePicker = {Day}");
+                phone.Do("type procedureCode = 01202");
+                phone.Do($"type dentistFee = {fee}");
+                screen = phone.Do("tap doneButton");
+            }
+            Assert.Contains("[Row] Expense 2 | Service date | " + Phone.Day(DateTime.Today.AddDays(-3)) + " | Type | Dental | Amount | $60.00 | [deleteButton] [editButton]", screen);
+            Assert.Contains("Delete this expense?", phone.Do("tap Expense 2 / deleteButton"));
+            screen = phone.Do("answer Yes");
+            Assert.Contains("Amount | $30.00 | [deleteButton] [editButton]\n[Label] Total\n[Label] $430.00", screen);
+            Assert.DoesNotContain("Expense 3", screen);
 
             Assert.Contains("== ClaimConfirmationView", Submit(phone, phone.Do("tap Next")));
             var claim = Jdoe.Claims.Last();
             Assert.Equal(("Dental", "25123", "Inlay, 3 Surfaces", 400m), (claim.BenefitName, claim.Lines[0].ServiceCode, claim.Lines[0].ServiceCodeDescription, claim.Lines[0].SubmitedAmmount));
+            Assert.Equal(new[] { 400m, 30m }, claim.Lines.Select(l => l.SubmitedAmmount));
         });
 
         [Fact]
