@@ -44,6 +44,10 @@ namespace QuanoLin.Mobile.Controls
             var button = (IconToggleButton)bindable;
             var iconOn = (string)newValue;
             button._onImage = new EmbeddedResourceImageSource(new Uri(iconOn));
+            if (button.IsOn)
+            {
+                button.Source = button._onImage;
+            }
         }
 
         public string IconOn
