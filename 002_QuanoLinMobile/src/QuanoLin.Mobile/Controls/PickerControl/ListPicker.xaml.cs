@@ -151,9 +151,10 @@ namespace QuanoLin.Mobile.Controls
 			if (currentIndex != (int)oldValue)
 			{
 				listPicker.SelectedIndex = currentIndex;
-				if (listPicker.Text != listPicker.Items?.ElementAt((int)currentIndex))
+				var newText = currentIndex >= 0 ? listPicker.Items?.ElementAt((int)currentIndex) : null;
+				if ((currentIndex < 0 || listPicker.Items != null) && listPicker.Text != newText)
 				{
-                    listPicker.Text = listPicker.Items.ElementAt((int)currentIndex);
+                    listPicker.Text = newText;
                     listPicker.SetText();
 					listPicker.OnSelectionChanged(new SelectionChangedEventArgs { Value = currentIndex });
 				}
