@@ -1,3 +1,4 @@
+using System.IO;
 using QuanoLin.Data.Models;
 using SymeFen.Mobile.Core;
 using SymeFen.Mobile.Core.Manager;
@@ -67,7 +68,10 @@ namespace QuanoLin.Mobile.Models
 
             if (bytes != null)
             {
-                ProfileImage = ImageSource.FromStream(() => bytes);
+                var buffer = new MemoryStream();
+                bytes.CopyTo(buffer);
+                var data = buffer.ToArray();
+                ProfileImage = ImageSource.FromStream(() => new MemoryStream(data));
                 ProfileImageAvailable = true;
                 ShowDefaultProfileImage = false;
             }

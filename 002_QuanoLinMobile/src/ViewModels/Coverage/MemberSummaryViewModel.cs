@@ -2,6 +2,7 @@ using QuanoLin.Mobile.ViewResources;
 using QuanoLin.Mobile.Views.Coverage;
 using SymeFen.Mobile.Core.Manager;
 using System;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -28,7 +29,10 @@ namespace QuanoLin.Mobile.ViewModels.Coverage
             var stream = ApplicationState.GetProfileImageStream(ApplicationState.MemberSummary.InsuredDependentId.ToString());
             if (stream != null)
             {
-                ProfileImage = ImageSource.FromStream(() => stream);
+                var buffer = new MemoryStream();
+                stream.CopyTo(buffer);
+                var data = buffer.ToArray();
+                ProfileImage = ImageSource.FromStream(() => new MemoryStream(data));
                 ProfileImageAvailable = true; //To show profile picture if it exist
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using QuanoLin.Mobile.Models;
 using QuanoLin.Mobile.ViewResources.Account;
 using QuanoLin.Mobile.Views.Account;
@@ -52,7 +53,10 @@ namespace QuanoLin.Mobile.ViewModels.Account
 
             var stream = ApplicationState.GetProfileImageStream(member.InsuredDependentId.ToString());
             ProfileImageAvailable = stream != null;
-            ProfileImage = stream == null ? null : ImageSource.FromStream(() => stream);
+            var buffer = new MemoryStream();
+            stream?.CopyTo(buffer);
+            var data = buffer.ToArray();
+            ProfileImage = stream == null ? null : ImageSource.FromStream(() => new MemoryStream(data));
         }
 
         private async void Done()
