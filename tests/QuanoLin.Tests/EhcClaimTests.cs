@@ -94,7 +94,9 @@ namespace QuanoLin.Tests
             phone.Do("type cob = 20");
             screen = phone.Do("tap doneButton");
             Assert.Contains($"[Row] Expense 1 | Service date | {Day.ToString("d-MMM-yyyy", CultureInfo.InvariantCulture)} | Expense type | Chiropractic X-Ray | Amount | $40.00", screen);
-            Assert.Contains("[Label] Total\n[Label] $60.00", screen);
+            Assert.Contains("[Label] Total\n[Label] $40.00", screen);
+            Assert.Contains("| Total | $40.00", phone.Do("tap nextButton"));
+            phone.Do("back");
 
             screen = Submit(phone);
             Assert.Contains("== ClaimConfirmationView", screen);

@@ -80,7 +80,7 @@ namespace QuanoLin.Mobile.Models
 
         public static decimal Total(this BatchableObservableCollection<ExtendedHealthCareClaimLineObservable> items)
         {
-            return items.Sum(t => t.Item.ExtendedHealthCareLineInfo.AmountPaid);
+            return items.Sum(t => t.Item.Total());
         }
 
         public static decimal Total(this BatchableObservableCollection<DrugClaimLineObservable> items)

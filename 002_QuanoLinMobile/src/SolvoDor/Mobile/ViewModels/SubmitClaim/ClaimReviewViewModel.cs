@@ -966,7 +966,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                     if (IsExtendedHealtCare)
                     {
                         TotalClaimLines = SubmitNewClaimState.ExtendedHealthCareLineItems?.Count.ToString();
-                        TotalExpenses = SubmitNewClaimState.ExtendedHealthCareLineItems?.Sum(t => t.Item.ExtendedHealthCareLineInfo.AmountPaid).ToCurrency();
+                        TotalExpenses = SubmitNewClaimState.ExtendedHealthCareLineItems?.Sum(t => t.Item.Total()).ToCurrency();
                     }
                     else if (IsDrug)
                     {
