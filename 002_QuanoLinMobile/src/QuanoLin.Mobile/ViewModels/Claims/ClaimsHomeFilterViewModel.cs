@@ -181,9 +181,17 @@ namespace QuanoLin.Mobile.ViewModels.Claims
             {
                 _CurrentFilter.StartDate = fromDeserialize;
             }
+            else if (string.IsNullOrEmpty(SelectedStartDate))
+            {
+                _CurrentFilter.StartDate = new ClaimFilterDetails().StartDate;
+            }
             if (DateTime.TryParseExact(SelectedEndDate, DefaultDateFormat, LocalizationService.CurrentCultureInfo, DateTimeStyles.AssumeLocal, out var toDeserialize))
             {
                 _CurrentFilter.EndDate = toDeserialize;
+            }
+            else if (string.IsNullOrEmpty(SelectedEndDate))
+            {
+                _CurrentFilter.EndDate = new ClaimFilterDetails().EndDate;
             }
 
             return _CurrentFilter;
