@@ -210,8 +210,6 @@ namespace QuanoLin.Mobile.ViewModels.Claims
             ClaimsLoading = true;
             try
             {
-                await Navigation.PopAsync();
-
                 CanLoadMore = false;
                 ClaimListEmptyAfterFilter = false;
 
