@@ -39,6 +39,7 @@ namespace QuanoLin.Mobile.ViewModels.Account
             set
             {
                 SetProperty(ref _Accepted, value);
+                _DoneTappedCommand?.ChangeCanExecute();
                 TrackUserInteractionEvent($"{nameof(Accepted)}.{(value ? "Enabled" : "Disabled")}");
             }
         }

@@ -57,7 +57,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 		public bool NextButtonEnabled
 		{
 			get { return _NextButtonEnabled; }
-			set { SetProperty(ref _NextButtonEnabled, value); }
+			set { SetProperty(ref _NextButtonEnabled, value); _NextTappedCommand?.ChangeCanExecute(); }
 		}
 
 		public Command BackTappedCommand => _BackTappedCommand ?? (_BackTappedCommand = new Command(async () =>

@@ -54,7 +54,7 @@ namespace QuanoLin.Mobile.ViewModels.Account
         public bool NextButtonEnabled
         {
             get { return _NextButtonEnabled; }
-            set { SetProperty(ref _NextButtonEnabled, value); }
+            set { SetProperty(ref _NextButtonEnabled, value); _NextTappedCommand?.ChangeCanExecute(); _NextSwippedCommand?.ChangeCanExecute(); }
         }
 
         private string _CurrentHelpText = "";
