@@ -290,7 +290,9 @@ namespace QuanoLin.Tests
             Assert.True(File.Exists(photo));
             Assert.Contains("Delete this receipt?", phone.Do("tap SvgIconButton"));
             Assert.Contains("Add a receipt from", phone.Do("answer Yes"));
-            for (var i = 0; i < 6; i++)
+            phone.Do($"photo {photo}");
+            Assert.DoesNotContain("This receipt is already in the claim.", phone.Do("answer Photo library"));
+            for (var i = 0; i < 5; i++)
             {
                 phone.Do($"photo {Receipt(phone, i.ToString())}");
                 phone.Do("answer Camera");

@@ -173,12 +173,14 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
 			for(int i = 0; i < ImageFilePaths.Count; i++)
 			{
-				if (ImageFilePaths[i] == filePath)
+				if (System.IO.Path.GetFileName(ImageFilePaths[i]) == System.IO.Path.GetFileName(filePath))
 				{
 					ImageFilePaths.RemoveAt(i);
 					ImageAlbumPaths.RemoveAt(i);
 				}
 			}
+
+			DocumentFileNames.RemoveAll(p => System.IO.Path.GetFileName(p) == System.IO.Path.GetFileName(filePath));
 		}
 
 		public Action<ClaimReceiptItemObservable> ImageAddedCallback { get; internal set; }
