@@ -38,6 +38,8 @@ namespace QuanoLin.Mobile.Views.SubmitClaim.Hcsa
                 return claim.IsValid;
             });
 
+            cob.Entry.TextChanged += (sender, e) => ((Command)doneButton.Command).ChangeCanExecute();
+
             cancelButton.Command = cancelCommand;
             doneButton.Text = claim.StringResources.GetCommonField("saveButton");
             cancelButton.Text = claim.StringResources.GetCommonField("cancelButton");
