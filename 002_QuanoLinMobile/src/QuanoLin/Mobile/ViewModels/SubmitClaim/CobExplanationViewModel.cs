@@ -16,7 +16,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
         {
             if (t == null)
             {
-                StartRetrievingContent("cobExplanation", ContentCallback, forceRefresh: false);
+                StartRetrievingContent("cobExplanation", c => { if (c == null) Content = StringResources.DefaultCobContent; else ContentCallback(c); }, forceRefresh: false);
             }
             else 
             {
