@@ -38,7 +38,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Hcsa
             set
             {
                 SetProperty(ref _PreviousPeriodBalanceSelected, value);
-                SetProperty(ref _CurrentPeriodBalanaceSelected, !value);
+                SetProperty(ref _CurrentPeriodBalanaceSelected, !value, nameof(CurrentPeriodBalanceSelected));
             }
         }
 
@@ -49,7 +49,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Hcsa
             set
             {
                 SetProperty(ref _CurrentPeriodBalanaceSelected, value);
-                SetProperty(ref _PreviousPeriodBalanceSelected, !value);
+                SetProperty(ref _PreviousPeriodBalanceSelected, !value, nameof(PreviousPeriodBalanceSelected));
             }
         }
 
