@@ -329,6 +329,9 @@ namespace QuanoLin.Tests
             Assert.False(Enabled(phone.Screen, "[Button nextButton]"));
             Assert.Contains("== CertificateAndAuthorization", phone.Do("tap Read more"));
             screen = phone.Do("back");
+            Assert.Contains("[Checkbox cert] [ ]", screen);
+            Assert.False(Enabled(screen, "[Button nextButton] Submit"));
+            screen = phone.Do("tap cert");
             Assert.Contains("[Checkbox cert] [x]", screen);
             Assert.True(Enabled(screen, "[Button nextButton] Submit"));
 

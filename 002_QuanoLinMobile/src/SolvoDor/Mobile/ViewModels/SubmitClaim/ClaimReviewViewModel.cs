@@ -402,7 +402,6 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                     TrackUserInteractionEvent(nameof(ReadMoreCertAndAuthTappedCommand));
                     await SubmitClaimNavigation.PushAsync(new CertificateAndAuthorization(
                         _certContent, StringResources.CertificateAuthTitle));
-                    CertAndAuthYesSelected = true;
                 }));
             }
         }
