@@ -13,7 +13,7 @@ namespace QuanoLin.Api
     {
         const string Members = "members/{memberId}/";
         const string Submit = "submitaclaim/{memberId}/";
-        static readonly Regex EmailRegex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+        static readonly Regex EmailRegex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
         public static void Map(ApiServer s)
         {

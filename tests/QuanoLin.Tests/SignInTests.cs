@@ -135,7 +135,8 @@ namespace QuanoLin.Tests
             Assert.DoesNotContain("(disabled)", phone.Do("type confirmPasswordEntry = Newpass12"));
 
             phone.Do("tap Next");
-            Assert.Contains("Please enter a valid email address.", phone.Do("type emailEntry = maria@mail.example"));
+            Assert.Contains("Please enter a valid email address.", phone.Do("type emailEntry = maria@mail"));
+            Assert.DoesNotContain("Please enter a valid email address.", phone.Do("type emailEntry = maria@mail.info"));
             phone.Do("type emailEntry = maria@mail.com");
             screen = phone.Do("type emailConfirmEntry = maria@mail.ca");
             Assert.Contains("The email addresses do not match.", screen);

@@ -45,7 +45,7 @@ namespace QuanoLin.Mobile.ViewModels.Account
         }
 
         private Regex _emailRegex = new Regex(
-     @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+     @"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
 
         private bool ValuesChanged()
         {

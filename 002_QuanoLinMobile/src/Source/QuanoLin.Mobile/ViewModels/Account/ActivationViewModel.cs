@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using QuanoLin.Data.Models;
@@ -446,7 +447,7 @@ namespace QuanoLin.Mobile.ViewModels.Account
             set { SetProperty(ref _EmailConfirmedValidation, value); }
         }
 
-        private Regex _emailRegex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+        private Regex _emailRegex = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+)$");
         private bool ValidateEmailSetup()
         {
             var valid = true;
@@ -662,11 +663,22 @@ namespace QuanoLin.Mobile.ViewModels.Account
         {
             Task.Run(async () =>
             {
-                var questions = await ApiServicesManager.Default.AccountApiService.GetSecurityQuestions();
-                Device.BeginInvokeOnMainThread(() =>
+                try
                 {
-                    SecurityQuestions.AddRange(questions);
-                });
+                    var questions = await ApiServicesManager.Default.AccountApiService.GetSecurityQuestions();
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        SecurityQuestions.AddRange(questions);
+                    });
+                }
+                catch (Exception exc)
+                {
+                    Device.BeginInvokeOnMainThread(async () =>
+                    {
+                        ErrorMessage = exc.Message;
+                        await DisplayAlert("", exc.Message);
+                    });
+                }
             }).ConfigureAwait(false);
         }
 
