@@ -200,6 +200,7 @@ namespace QuanoLin.Mobile.ViewModels.Account
         {
             LoginButtonEnabled = !string.IsNullOrEmpty(_Username) && !string.IsNullOrEmpty(_Password);
             HideTogglePassword = _Password?.Length > 0;
+            _LoginTappedCommand?.ChangeCanExecute();
         }
 
         #endregion
