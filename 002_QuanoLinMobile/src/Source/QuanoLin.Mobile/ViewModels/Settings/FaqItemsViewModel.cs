@@ -74,6 +74,10 @@ namespace QuanoLin.Mobile.ViewModels.Settings
                 _items = await ApiServicesManager.Default.FaqApiService.GetFaqItems(LocalizationService.IsEnglish, false);
                 FilterItems("");
             }
+            catch (System.Exception)
+            {
+                // Keep the current list when the FAQ items cannot be loaded.
+            }
             finally
             {
                 IsBusy = false;
