@@ -12,6 +12,7 @@ using Xamarin.Forms;
 using QuanoLin.Mobile.Views.Settings;
 using Microsoft.AppCenter.Crashes;
 using System;
+using System.Linq;
 using Xamarin.Essentials;
 using SymeFen.Mobile.Controls;
 
@@ -132,6 +133,8 @@ namespace QuanoLin.Mobile.ViewModels.Settings
             
             IsBusy = true;
 
+            LocaleLoadingPage loading = null;
+
             try
             { 
                 var currentLocal = LocalizationService.CurrentLocale;
@@ -139,7 +142,7 @@ namespace QuanoLin.Mobile.ViewModels.Settings
                 
                 if (LocalizationService.CurrentLocale != localToSwitch)
                 {
-                    var loading = new LocaleLoadingPage(StringResources.GetLoadingMessage("switchingLocales"));
+                    loading = new LocaleLoadingPage(StringResources.GetLoadingMessage("switchingLocales"));
 
                     // wait page to show up
                     await Navigation.PushModalAsync(loading);
@@ -206,6 +209,11 @@ namespace QuanoLin.Mobile.ViewModels.Settings
             }
             finally
             {
+                if (loading != null && Navigation.ModalStack.Contains(loading))
+                {
+                    await Navigation.PopModalAsync();
+                }
+
                 IsBusy = false;
             }
         }
