@@ -248,6 +248,7 @@ namespace QuanoLin.Tests
             screen = phone.Do("tap doneButton");
             Assert.Contains("Please enter the dentist fee.", screen);
             Assert.Contains("Please enter the lab charge.", screen);
+            phone.Do("type labCharge = 100");
             phone.Do($"date DatePicker = {Day}");
             phone.Do("type procedureCode = 71101");
             phone.Do("type dentistFee = 95");

@@ -78,7 +78,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
         private void CalculateTotalReceiptValue()
         {
-            var total = DentistFee.ToDecimal() + LabCharge.ToDecimal(0);
+            var total = DentistFee.ToDecimal() + (LabChargeVisible ? LabCharge.ToDecimal(0) : 0);
 
             if (HasCob)
             {
@@ -96,12 +96,12 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                 ServiceDate = ServiceDate,
                 DentalInfo = new DentalClaimLineInfo
                 {
-                    LaboratoryFees = LabCharge.ToDecimal(0),
+                    LaboratoryFees = LabChargeVisible ? LabCharge.ToDecimal(0) : 0,
                     ProcedureCode = ProcedureCode,
                     ProcedureFees = DentistFee.ToDecimal(),
                     ToothCode = ToothCode,
                     ToothSurface = GetToothSurface(),
-                    TotalCharges = LabCharge.ToDecimal(0) + DentistFee.ToDecimal()
+                    TotalCharges = (LabChargeVisible ? LabCharge.ToDecimal(0) : 0) + DentistFee.ToDecimal()
                 },
                 ServerResponse = _procedureCodeResult
             };
@@ -155,7 +155,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
             if (HasCob && CobAmountValidation == null)
             {
-                valid &= PerformFieldValidation(() => CobAmount.ToDouble() >= DentistFee.ToDouble() + LabCharge.ToDouble(0), "CobAmount", v => CobAmountValidation = v);
+                valid &= PerformFieldValidation(() => CobAmount.ToDouble() >= DentistFee.ToDouble() + (LabChargeVisible ? LabCharge.ToDouble(0) : 0), "CobAmount", v => CobAmountValidation = v);
             }
 
             if (ProcedureCode.Length > 0)
@@ -233,6 +233,10 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                 }
                 catch (ApiException apiException)
                 {
+                    ProcedureCodeValid = false;
+                    ToothCodeVisible = false;
+                    LabChargeVisible = false;
+                    ToothSurfaceVisible = false;
                     HandleApiException(apiException, LookupProcedureCode, (error) =>
                         {
                             ProcedureCodeValidation = new Validation { IsValid = false, Message = error.Error };
