@@ -295,7 +295,10 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Hcsa
             {
                 this.HandleApiException(ae, async () =>
                 {
-                    await DownloadHcasClaims(newFilter);
+                    if (await DownloadHcasClaims(newFilter))
+                    {
+                        LoadFromState();
+                    }
                 });
                 return false;
             }
