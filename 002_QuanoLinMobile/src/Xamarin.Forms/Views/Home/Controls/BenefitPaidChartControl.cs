@@ -22,7 +22,7 @@ namespace QuanoLin.Mobile.Views.Home.Controls
         {
             var control = (BenefitPaidChartControl)bindable;
             var items = (List<BenefitPaidItem>)newValue;
-            control.Total = items.Sum(t => t.TotalPaidAmount);
+            control.Total = items == null ? 0 : items.Sum(t => t.TotalPaidAmount);
             control.InvalidateSurface();
         }
 
