@@ -134,7 +134,7 @@ namespace QuanoLin.Mobile.Views.Home.Controls
 
         string ShortenText(string text)
         {
-            var split = text.Split(new[] { ' ' });
+            var split = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if(split.Length <= 2)
             {
                 return text;
