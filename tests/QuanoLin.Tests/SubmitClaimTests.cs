@@ -248,6 +248,7 @@ namespace QuanoLin.Tests
             screen = phone.Do("tap doneButton");
             Assert.Contains("Please enter the dentist fee.", screen);
             Assert.Contains("Please enter the lab charge.", screen);
+            phone.Do("type labCharge = 100");
             phone.Do($"date DatePicker = {Day}");
             phone.Do("type procedureCode = 71101");
             phone.Do("type dentistFee = 95");
@@ -290,7 +291,9 @@ namespace QuanoLin.Tests
             Assert.True(File.Exists(photo));
             Assert.Contains("Delete this receipt?", phone.Do("tap SvgIconButton"));
             Assert.Contains("Add a receipt from", phone.Do("answer Yes"));
-            for (var i = 0; i < 6; i++)
+            phone.Do($"photo {photo}");
+            Assert.DoesNotContain("This receipt is already in the claim.", phone.Do("answer Photo library"));
+            for (var i = 0; i < 5; i++)
             {
                 phone.Do($"photo {Receipt(phone, i.ToString())}");
                 phone.Do("answer Camera");
@@ -327,6 +330,9 @@ namespace QuanoLin.Tests
             Assert.False(Enabled(phone.Screen, "[Button nextButton]"));
             Assert.Contains("== CertificateAndAuthorization", phone.Do("tap Read more"));
             screen = phone.Do("back");
+            Assert.Contains("[Checkbox cert] [ ]", screen);
+            Assert.False(Enabled(screen, "[Button nextButton] Submit"));
+            screen = phone.Do("tap cert");
             Assert.Contains("[Checkbox cert] [x]", screen);
             Assert.True(Enabled(screen, "[Button nextButton] Submit"));
 

@@ -402,7 +402,6 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                     TrackUserInteractionEvent(nameof(ReadMoreCertAndAuthTappedCommand));
                     await SubmitClaimNavigation.PushAsync(new CertificateAndAuthorization(
                         _certContent, StringResources.CertificateAuthTitle));
-                    CertAndAuthYesSelected = true;
                 }));
             }
         }
@@ -966,7 +965,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                     if (IsExtendedHealtCare)
                     {
                         TotalClaimLines = SubmitNewClaimState.ExtendedHealthCareLineItems?.Count.ToString();
-                        TotalExpenses = SubmitNewClaimState.ExtendedHealthCareLineItems?.Sum(t => t.Item.ExtendedHealthCareLineInfo.AmountPaid).ToCurrency();
+                        TotalExpenses = SubmitNewClaimState.ExtendedHealthCareLineItems?.Sum(t => t.Item.Total()).ToCurrency();
                     }
                     else if (IsDrug)
                     {
