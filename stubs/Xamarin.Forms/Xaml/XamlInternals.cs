@@ -1,6 +1,6 @@
 // Stand-in for Xamarin.Forms.Xaml.Internals (service provider pieces that XamlC-style code builds) and
 // Xamarin.Forms.Internals (NameScope, INameScope, IDataTemplate, ResourceLoader): written from the app's callers
-// (PriorAuthItemTemplate.speccode-designer.cs, ClaimDetailsView.xaml.cs) and the stand-in's XAML loader.
+// (PriorAuthItemTemplate.xaml.g.cs, ClaimDetailsView.Layout.cs) and the stand-in's XAML loader.
 using System;
 using System.Collections.Generic;
 using System.Linq;
