@@ -2,14 +2,12 @@ using SymeFen.Mobile.Core;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using NXP = QuanoLin.Mobile.Models;
-
 namespace QuanoLin.Mobile.Views.Home
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ClaimActivityItemsView : ClaimActivityItemsViewXaml
     {
-        public ClaimActivityItemsView(BatchableObservableCollection<NXP.ClaimItemObservable> claims, string titlePart)
+        public ClaimActivityItemsView(BatchableObservableCollection<Models.ClaimItemObservable> claims, string titlePart)
         {
             InitializeComponent();
 
