@@ -84,7 +84,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 				{
 					if (await InitializeCameraPermissionsAsync())
 					{
-						result = await TakePicture2();
+						result = await TakeReceiptPhoto();
 					}
 				}
 				else if (ret.Equals(StringResources.GetNonPropertyField("useExistingPicture")))
@@ -289,7 +289,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 			}
 		}
 
-		private async Task<(string, string, byte[])> TakePicture2()
+		private async Task<(string, string, byte[])> TakeReceiptPhoto()
 		{
 			var fileName = Guid.NewGuid().ToString("N") + ".jpeg";
 
