@@ -2,12 +2,12 @@ using Xamarin.Forms;
 
 namespace QuanoLin.Mobile.Controls
 {
-  public class ViewCell2 : ViewCell
+  public class CommandViewCell : ViewCell
     {
         public static BindableProperty CommandProperty = BindableProperty.Create(
             "Command",
             typeof(Command),
-            typeof(ViewCell2),
+            typeof(CommandViewCell),
             null,
             defaultBindingMode: BindingMode.OneWay);
 
