@@ -113,7 +113,7 @@ namespace QuanoLin.Mobile.Views.Coverage.Controls
                 IsStroke = true
             })
             {
-                SKRect size = new SKRect()
+                SKRect rect = new SKRect()
                 {
                     Size = new SKSize(e.Info.Width - strokeWidth, (e.Info.Height * 2) - strokeWidth),
                     Location = new SKPoint(roundLineOffset, roundLineOffset)
@@ -125,30 +125,30 @@ namespace QuanoLin.Mobile.Views.Coverage.Controls
                 sweepAngle = -startAngle;
                 paint.Color = Xamarin.Forms.Color.FromHex("#FFEEEEEE").ToSKColor();
 
-                using (var path2 = new SKPath())
+                using (var path = new SKPath())
                 {
-                    path2.AddArc(size, startAngle, sweepAngle);
-                    canvas.DrawPath(path2, paint);
+                    path.AddArc(rect, startAngle, sweepAngle);
+                    canvas.DrawPath(path, paint);
                 }
 
                 if (hasPercentageBeenSet)
                 {
                     sweepAngle = PercentageUsed / 100 * 180;
                     paint.Color = UsedColor.ToSKColor();
-                    using (var path2 = new SKPath())
+                    using (var path = new SKPath())
                     {
-                        path2.AddArc(size, startAngle, sweepAngle);
-                        canvas.DrawPath(path2, paint);
+                        path.AddArc(rect, startAngle, sweepAngle);
+                        canvas.DrawPath(path, paint);
                     }
 
                     startAngle += sweepAngle;
 
                     sweepAngle = PercentageRemain / 100 * 180;
                     paint.Color = RemainColor.ToSKColor();
-                    using (var path2 = new SKPath())
+                    using (var path = new SKPath())
                     {
-                        path2.AddArc(size, startAngle, sweepAngle);
-                        canvas.DrawPath(path2, paint);
+                        path.AddArc(rect, startAngle, sweepAngle);
+                        canvas.DrawPath(path, paint);
                     }
 
 
