@@ -31,14 +31,14 @@ namespace QuanoLin.Mobile.Services.Api
 
         public async Task<List<MemberPriorAuth>> GetPriorAuths()
         {
-            var port = string.Format(RESOURCES_PRIORAUTH_PATH, CurrentMemberId);
-            return await base.Get<List<MemberPriorAuth>>(ComposeUrl(port));
+            var path = string.Format(RESOURCES_PRIORAUTH_PATH, CurrentMemberId);
+            return await base.Get<List<MemberPriorAuth>>(ComposeUrl(path));
         }
 
         public void ClearPriorAuthCache()
         {
-            var port = string.Format(RESOURCES_PRIORAUTH_PATH, CurrentMemberId);
-            Barrel.Current.Empty(port);
+            var path = string.Format(RESOURCES_PRIORAUTH_PATH, CurrentMemberId);
+            Barrel.Current.Empty(path);
         }
 
         public async Task<MemberBenefitCard> GetMemberBenefitCard(bool useCache = false)
@@ -63,8 +63,8 @@ namespace QuanoLin.Mobile.Services.Api
 
         public async Task<List<MemberResourceFile>> GetResourceFiles(string fileType)
         {
-            var port = string.Format(RESOURCES_MEMBER_PATH, CurrentMemberId, fileType);
-            return await base.Get<List<MemberResourceFile>>(ComposeUrl(port));
+            var path = string.Format(RESOURCES_MEMBER_PATH, CurrentMemberId, fileType);
+            return await base.Get<List<MemberResourceFile>>(ComposeUrl(path));
         }
     }
 }
