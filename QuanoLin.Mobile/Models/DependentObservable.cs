@@ -55,7 +55,7 @@ namespace QuanoLin.Mobile.Models
 
         public string Name { get => Dependent.FirstName + " " + Dependent.LastName; }
         public string Relationship { get => Dependent.Relationship; }
-        public string Birthdate { get => Dependent.BirthDate.ToString("d-MMM-yyyy") ?? ""; }
+        public string Birthdate { get => Dependent.BirthDate.ToString(AppSettings.DefaultDateFormat) ?? ""; }
         public string Status { get => Dependent.Status; }
         public bool ProfileImageAvailable { get => _ProfileImageAvailable; set => SetProperty(ref _ProfileImageAvailable, value); }
         public Color EditImageColor { get => _EditImageColor; set => SetProperty(ref _EditImageColor, value); }
