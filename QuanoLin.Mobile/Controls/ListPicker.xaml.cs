@@ -151,7 +151,7 @@ namespace QuanoLin.Mobile.Controls
 			if (currentIndex != (int)oldValue)
 			{
 				listPicker.SelectedIndex = currentIndex;
-				var newText = currentIndex >= 0 ? listPicker.Items?.ElementAt((int)currentIndex) : null;
+				var newText = currentIndex >= 0 ? listPicker.Items?.ElementAt(currentIndex) : null;
 				if ((currentIndex < 0 || listPicker.Items != null) && listPicker.Text != newText)
 				{
                     listPicker.Text = newText;

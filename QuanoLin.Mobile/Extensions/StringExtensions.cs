@@ -13,10 +13,8 @@ namespace QuanoLin
 
         public static string ToCurrency(this string value, int decimalPlaces = 2)
         {
-            var money = value?.ToString();
-
-            if (string.IsNullOrEmpty(money)) return money;
-            if (!money.TryParseAllLocales(out var dbValue)) return money;
+            if (string.IsNullOrEmpty(value)) return value;
+            if (!value.TryParseAllLocales(out var dbValue)) return value;
             return dbValue.ToString($"c{decimalPlaces}", LocalizationService.CurrentCultureInfo);
         }
 
