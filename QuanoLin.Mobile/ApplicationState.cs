@@ -88,10 +88,10 @@ namespace QuanoLin.Mobile
             return File.Exists(path) ? path : null;
         }
 
-        public Stream GetProfileImageStream(string dependentId)
+        public byte[] GetProfileImageBytes(string dependentId)
         {
             var path = GetProfileImagePath(dependentId);
-            return path == null ? null : new MemoryStream(File.ReadAllBytes(path));
+            return path == null ? null : File.ReadAllBytes(path);
         }
 
         public void SaveProfileImage(string dependentId, Stream stream)

@@ -64,14 +64,11 @@ namespace QuanoLin.Mobile.Models
 
         public void LoadProfileImage()
         {
-            var bytes = SingletonManager<QuanoLin.Mobile.ApplicationState>.Default.GetProfileImageStream(Dependent.DepId.ToString());
+            var bytes = SingletonManager<QuanoLin.Mobile.ApplicationState>.Default.GetProfileImageBytes(Dependent.DepId.ToString());
 
             if (bytes != null)
             {
-                var buffer = new MemoryStream();
-                bytes.CopyTo(buffer);
-                var data = buffer.ToArray();
-                ProfileImage = ImageSource.FromStream(() => new MemoryStream(data));
+                ProfileImage = ImageSource.FromStream(() => new MemoryStream(bytes));
                 ProfileImageAvailable = true;
                 ShowDefaultProfileImage = false;
             }

@@ -51,12 +51,9 @@ namespace QuanoLin.Mobile.ViewModels.Account
                 AccountNumber = "*****" + banking.AccountNumber.Substring(Math.Max(0, banking.AccountNumber.Length - 3));
             }
 
-            var stream = ApplicationState.GetProfileImageStream(member.InsuredDependentId.ToString());
-            ProfileImageAvailable = stream != null;
-            var buffer = new MemoryStream();
-            stream?.CopyTo(buffer);
-            var data = buffer.ToArray();
-            ProfileImage = stream == null ? null : ImageSource.FromStream(() => new MemoryStream(data));
+            var bytes = ApplicationState.GetProfileImageBytes(member.InsuredDependentId.ToString());
+            ProfileImageAvailable = bytes != null;
+            ProfileImage = bytes == null ? null : ImageSource.FromStream(() => new MemoryStream(bytes));
         }
 
         private async void Done()

@@ -26,13 +26,10 @@ namespace QuanoLin.Mobile.ViewModels.Coverage
 
         public void LoadProfileImage()
         {
-            var stream = ApplicationState.GetProfileImageStream(ApplicationState.MemberSummary.InsuredDependentId.ToString());
-            if (stream != null)
+            var bytes = ApplicationState.GetProfileImageBytes(ApplicationState.MemberSummary.InsuredDependentId.ToString());
+            if (bytes != null)
             {
-                var buffer = new MemoryStream();
-                stream.CopyTo(buffer);
-                var data = buffer.ToArray();
-                ProfileImage = ImageSource.FromStream(() => new MemoryStream(data));
+                ProfileImage = ImageSource.FromStream(() => new MemoryStream(bytes));
                 ProfileImageAvailable = true; //To show profile picture if it exist
             }
         }
