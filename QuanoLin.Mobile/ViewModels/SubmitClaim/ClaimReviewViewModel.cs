@@ -965,7 +965,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                     if (IsExtendedHealtCare)
                     {
                         TotalClaimLines = SubmitNewClaimState.ExtendedHealthCareLineItems?.Count.ToString();
-                        TotalExpenses = SubmitNewClaimState.ExtendedHealthCareLineItems?.Sum(t => t.Item.Total()).ToCurrency();
+                        TotalExpenses = SubmitNewClaimState.ExtendedHealthCareLineItems?.Total().ToCurrency();
                     }
                     else if (IsDrug)
                     {

@@ -18,7 +18,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim.Ehc
 
         public override void CalculateTotals()
         {
-            this.TotalExpenses = this.ExpenseLineItems.Sum(t => t.Item.Total()).ToCurrency();
+            this.TotalExpenses = this.ExpenseLineItems.Total().ToCurrency();
         }
 
         private void UpdateClaimLineItemIds()
