@@ -61,6 +61,8 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
         public string DentistFee { get { return _DentistFee; } set { SetProperty(ref _DentistFee, value, "DentistFee"); CalculateTotalReceiptValue(); } }
         public Validation DentistFeeValidation { get { return _DentistFeeValidation; } set { SetProperty(ref _DentistFeeValidation, value, "DentistFeeValidation"); } }
         public string LabCharge { get { return _LabCharge; } set { SetProperty(ref _LabCharge, value, "LabCharge"); CalculateTotalReceiptValue(); } }
+        // The lab charge counts only while its field is shown (the procedure code allows a lab fee).
+        private decimal LabChargeAmount => LabChargeVisible ? LabCharge.ToDecimal(0) : 0;
         public Validation LabChargeValidation { get { return _LabChargeValidation; } set { SetProperty(ref _LabChargeValidation, value, "LabChargeValidation"); } }
         public ToothSurfaceObservable ToothSurfaceV { get { return _ToothSurfaceV; } set { SetProperty(ref _ToothSurfaceV, value, "ToothSurfaceV"); } }
         public ToothSurfaceObservable ToothSurfaceO { get { return _ToothSurfaceO; } set { SetProperty(ref _ToothSurfaceO, value, "ToothSurfaceO"); } }
@@ -78,7 +80,7 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
 
         private void CalculateTotalReceiptValue()
         {
-            var total = DentistFee.ToDecimal() + (LabChargeVisible ? LabCharge.ToDecimal(0) : 0);
+            var total = DentistFee.ToDecimal() + LabChargeAmount;
 
             if (HasCob)
             {
@@ -96,12 +98,12 @@ namespace QuanoLin.Mobile.ViewModels.SubmitClaim
                 ServiceDate = ServiceDate,
                 DentalInfo = new DentalClaimLineInfo
                 {
-                    LaboratoryFees = LabChargeVisible ? LabCharge.ToDecimal(0) : 0,
+                    LaboratoryFees = LabChargeAmount,
                     ProcedureCode = ProcedureCode,
                     ProcedureFees = DentistFee.ToDecimal(),
                     ToothCode = ToothCode,
                     ToothSurface = GetToothSurface(),
-                    TotalCharges = (LabChargeVisible ? LabCharge.ToDecimal(0) : 0) + DentistFee.ToDecimal()
+                    TotalCharges = LabChargeAmount + DentistFee.ToDecimal()
                 },
                 ServerResponse = _procedureCodeResult
             };
